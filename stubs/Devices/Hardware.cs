@@ -1,0 +1,102 @@
+// Stand-in for the machine's hardware, which these machines lack: every stand-in device reads the
+// plain-text hardware description and writes what reaches the hardware into the hardware log.
+//
+// Description (path: environment variable AMBIENTLINK_HARDWARE, else hardware.txt beside the program),
+// one item a line, words split by blanks, '#' starts a comment:
+//   board MS-7B10                      the motherboard product (Win32_BaseBoard)
+//   hid 1462 7B10                      a USB HID device present, VID and PID in hex
+//   dram 0xA0 KINGSTON HX432C16PB3A/8  a memory module: SPD address, manufacturer, part number
+//   hue <id> <ip> pressed|released     a Hue bridge found on the network, and its link button
+//   nanoleaf <id> <ip> pressed|released  a Nanoleaf controller, and its pairing button
+//   audio 0.5 0.25                     the render endpoint's two-channel peak level
+// Log (path: AMBIENTLINK_HARDWARE_LOG, else hardware.log beside the program): one line a write.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace StandIn
+{
+    public static class Hardware
+    {
+        static readonly object LogLock = new object();
+
+        public static string DescriptionPath
+        {
+            get { return Environment.GetEnvironmentVariable("AMBIENTLINK_HARDWARE") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "hardware.txt"); }
+        }
+
+        public static string LogPath
+        {
+            get { return Environment.GetEnvironmentVariable("AMBIENTLINK_HARDWARE_LOG") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "hardware.log"); }
+        }
+
+        /// <summary>The words after the kind of every description line of that kind, read afresh.</summary>
+        public static List<string[]> Items(string kind)
+        {
+            var items = new List<string[]>();
+            if (!File.Exists(DescriptionPath))
+                return items;
+            foreach (string raw in File.ReadAllLines(DescriptionPath))
+            {
+                int hash = raw.IndexOf('#');
+                string[] words = (hash >= 0 ? raw.Substring(0, hash) : raw).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length > 0 && string.Equals(words[0], kind, StringComparison.OrdinalIgnoreCase))
+                    items.Add(words.Skip(1).ToArray());
+            }
+            return items;
+        }
+
+        public static bool HasHid(int vid, int pid)
+        {
+            return Items("hid").Any(w => w.Length >= 2 && ParseHex(w[0]) == vid && ParseHex(w[1]) == pid);
+        }
+
+        /// <summary>True when a listed HID device's PnP id ("VID_xxxx&amp;PID_yyyy") contains the given text.</summary>
+        public static bool HasPnp(string pnpIdPart)
+        {
+            return Items("hid").Any(w => w.Length >= 2 && PnpId(w).IndexOf(pnpIdPart, StringComparison.OrdinalIgnoreCase) >= 0);
+        }
+
+        public static string PnpId(string[] hid)
+        {
+            return string.Format(@"HID\VID_{0:X4}&PID_{1:X4}\7&1A2B3C4D&0&0000", ParseHex(hid[0]), ParseHex(hid[1]));
+        }
+
+        public static int ParseHex(string text)
+        {
+            if (text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                text = text.Substring(2);
+            int value;
+            return int.TryParse(text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value) ? value : -1;
+        }
+
+        public static void Log(string line)
+        {
+            lock (LogLock)
+                File.AppendAllText(LogPath, line + Environment.NewLine);
+        }
+
+        public static void Log(string device, string call, params object[] args)
+        {
+            Log(device + " " + call + "(" + string.Join(",", args.Select(Format)) + ")");
+        }
+
+        static string Format(object arg)
+        {
+            var bytes = arg as byte[];
+            if (bytes != null)
+                return BitConverter.ToString(bytes).Replace("-", " ");
+            var array = arg as Array;
+            if (array != null)
+            {
+                var parts = new List<string>();
+                foreach (object o in array)
+                    parts.Add(Format(o));
+                return "[" + string.Join(" ", parts) + "]";
+            }
+            return Convert.ToString(arg, CultureInfo.InvariantCulture);
+        }
+    }
+}
