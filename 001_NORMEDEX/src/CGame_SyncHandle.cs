@@ -2,7 +2,6 @@ using System;
 using Microsoft.Win32;
 using MLModule;
 using System.Management;
-using CommonForAmLink;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -435,8 +434,9 @@ namespace NORMEDEX
             // System.Management.EventArrivedEventArgs)", so the branches below look for the
             // handler name anywhere in it rather than at the start.
             string strWatcherName = Convert.ToString(In_CallbackFun.Method);
-            // Any watcher already held for this name is stopped before its field is replaced.
-            StopWatcher(strWatcherName);
+            // Any watcher already held for this name is stopped before its field is replaced;
+            // StopWatcher takes the bare method name, as Close passes it.
+            StopWatcher(In_CallbackFun.Method.Name);
             // Each handler name is distinct and none contains another, so the order of these
             // branches does not change which one matches.
             if (strWatcherName.IndexOf("RegEvent_GameSyncWatcher") > -1)

@@ -1,5 +1,4 @@
 using NORMEDEX;
-using MysticLight_SDK_MOD;
 using System.Collections.Generic;
 
 namespace NORMEDEX
@@ -118,12 +117,12 @@ namespace NORMEDEX
         /// Passes r, g, b in that order to the target constructor. A null source throws
         /// NullReferenceException when v.r is read.
         /// </summary>
-        public static explicit operator API_PhilipsHue.RGBColor(RGBColor v)
+        public static implicit operator API_PhilipsHue.RGBColor(RGBColor v)
         {
             return new API_PhilipsHue.RGBColor(v.r, v.g, v.b);
         }
 
-        public static explicit operator API_Nanoleaf.RGBColor(RGBColor v)
+        public static implicit operator API_Nanoleaf.RGBColor(RGBColor v)
         {
             return new API_Nanoleaf.RGBColor(v.r, v.g, v.b);
         }

@@ -1690,7 +1690,7 @@ namespace NORMEDEX
                     // passed as the second argument. Bytes 5–7 are the colour, byte 8 is the count
                     // 13, then 13 copies of the colour follow, 48 bytes in all. Changing the
                     // number of copies means changing byte 8 to match.
-                    byte[] FakeData = new byte[]{ 20, 98, 2, 65, 67, r, g, b, 13, r, g, b, r, g, b,
+                    byte[] FakeData = new byte[]{ 20, 98, 2, 65, 67, r, g, b, 13, r, g, b, r, g, b, r, g, b,
                         r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b };
                     PhilipsHue.setDynamicLight(FakeData, 2);
                     nanolight.setDynamicLight(FakeData, 2);                    
@@ -1729,7 +1729,7 @@ namespace NORMEDEX
                     AnalysisPixel(bitmap, out r, out g, out b);
                     // Same 48-byte layout as in TimerAudio: header, colour at 5–7, count 13 at
                     // byte 8, then 13 copies of the dominant colour.
-                    byte[] FakeData = new byte[]{ 20, 98, 2, 65, 67, r, g, b, 13, r, g, b, r, g, b,
+                    byte[] FakeData = new byte[]{ 20, 98, 2, 65, 67, r, g, b, 13, r, g, b, r, g, b, r, g, b,
                         r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b, r, g, b };
                     PhilipsHue.setDynamicLight(FakeData, 2);
                     nanolight.setDynamicLight(FakeData, 2);                    
