@@ -1,5 +1,6 @@
 using System;
 using System.Management;
+using MLModule;
 
 namespace MysticLight_AllDevice
 {

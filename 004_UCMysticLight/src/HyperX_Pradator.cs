@@ -1,3 +1,5 @@
+using MysticLight_AllDevice;
+
 namespace UC_Mystic_Light
 {
     /// <summary>

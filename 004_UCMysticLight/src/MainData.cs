@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using MLModule;
+using MysticLight_AllDevice;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

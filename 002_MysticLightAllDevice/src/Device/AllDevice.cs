@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using SMCommon;
+using MLModule;
 using MysticLight_AllDevice.Device;
 using System.Management;
-using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Web.Script.Serialization;
 using System.Security;
@@ -134,6 +133,10 @@ namespace MysticLight_AllDevice.Device
             /// </summary>
             All_Device = 0,
             MS_7B17 = 1,
+            // The name CWatcher and GameLink give the 7B17 board family (CWatcher scans
+            // MB_7B17_LED.SupportList under it), so it shares MS_7B17's number and an arrival
+            // reopens that board.
+            MB_Z390 = MS_7B17,
             B926 = 2,
             GE73 = 3,
             GK80 = 4,
@@ -154,6 +157,18 @@ namespace MysticLight_AllDevice.Device
             GSkillTirdentZ = 20,
             PATRIOT = 21,
             VColor_Skywalker = 22,
+            // Devices GameLink groups but this library does not drive. Their numbers are not in
+            // Enum_SupportDevices, so GetSupportPNPDeviceID gives "Do not support" for them and
+            // CWatcher never reports them.
+            SCARIII = 23,
+            MB_X570 = 24,
+            SCARIIIPUSB_SSLeft = 25,
+            SCARIIIPUSB_SSRight = 26,
+            SCARIIIPUSB_EPIC = 27,
+            VGA_6600XT = 28,
+            CB_CooperBar = 29,
+            MB_Z490ACEBERIL = 30,
+            MonitorDisable = 31,
         }
 
         // 自定義RGB結構，用來歸納燈效RGB顏色參數
@@ -857,9 +872,9 @@ namespace MysticLight_AllDevice.Device
                     }
                     break;
                 case (int)Enum_SupportDevices.CorsairProDRAM:
-                    lock (Lock_CorsairDRAM)
+                    lock (Lock_CorsairProDRAM)
                     {
-                        if (IsConnected_CorsairDRAM)
+                        if (IsConnected_CorsairProDRAM)
                             MysticLight_AllDevice.Device.DRAM.CORSAIR_Vengeance.CORSAIR_Vengeance_Pro.Style_Static(R, G, B);
                     }
                     break;
@@ -1077,9 +1092,9 @@ namespace MysticLight_AllDevice.Device
                     }
                     break;
                 case (int)Enum_SupportDevices.CorsairProDRAM:
-                    lock (Lock_CorsairDRAM)
+                    lock (Lock_CorsairProDRAM)
                     {
-                        if (IsConnected_CorsairDRAM)
+                        if (IsConnected_CorsairProDRAM)
                             MysticLight_AllDevice.Device.DRAM.CORSAIR_Vengeance.CORSAIR_Vengeance_Pro.Style_Breathe(R, G, B);
                     }
                     break;
@@ -1295,9 +1310,9 @@ namespace MysticLight_AllDevice.Device
                     }
                     break;
                 case (int)Enum_SupportDevices.CorsairProDRAM:
-                    lock (Lock_CorsairDRAM)
+                    lock (Lock_CorsairProDRAM)
                     {
-                        if (IsConnected_CorsairDRAM)
+                        if (IsConnected_CorsairProDRAM)
                             MysticLight_AllDevice.Device.DRAM.CORSAIR_Vengeance.CORSAIR_Vengeance_Pro.Style_Flashing(R, G, B);
                     }
                     break;
@@ -1506,9 +1521,9 @@ namespace MysticLight_AllDevice.Device
                     }
                     break;
                 case (int)Enum_SupportDevices.CorsairProDRAM:
-                    lock (Lock_CorsairDRAM)
+                    lock (Lock_CorsairProDRAM)
                     {
-                        if (IsConnected_CorsairDRAM)
+                        if (IsConnected_CorsairProDRAM)
                             MysticLight_AllDevice.Device.DRAM.CORSAIR_Vengeance.CORSAIR_Vengeance_Pro.Style_Rainbow();
                     }
                     break;
@@ -1698,9 +1713,9 @@ namespace MysticLight_AllDevice.Device
                     }
                     break;
                 case (int)Enum_SupportDevices.CorsairProDRAM:
-                    lock (Lock_CorsairDRAM)
+                    lock (Lock_CorsairProDRAM)
                     {
-                        if (IsConnected_CorsairDRAM)
+                        if (IsConnected_CorsairProDRAM)
                             MysticLight_AllDevice.Device.DRAM.CORSAIR_Vengeance.CORSAIR_Vengeance_Pro.Style_Static(R, G, B);
                     }
                     break;
@@ -3259,7 +3274,7 @@ namespace MysticLight_AllDevice.Device
                 }
                 Thread.Sleep(200);
             }
-            for (int i = (int)LinearBreathing_Step; i >= LinearBreathing_Step; i--)
+            for (int i = (int)LinearBreathing_Step; i >= 0; i--)
             {
                 foreach (var item in Enum.GetValues(typeof(AllDevice.Enum_SupportDevices)))
                 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
+using MsiHid;
 using System.Runtime.InteropServices;
 using System.Text;
 

@@ -1,4 +1,5 @@
 using System;
+using MsiHid;
 
 namespace MysticLight_AllDevice.Device.CPU_FAN.FrozrXL
 {

@@ -10,7 +10,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
         public int ConnectedDeviceNumber;
 
         /// <summary>
-        /// Probes the four addresses 160, 162, 164 and 168 (0xA0, 0xA2, 0xA4, 0xA8). Each module
+        /// Probes the four addresses 160, 162, 164 and 166 (0xA0, 0xA2, 0xA4, 0xA6). Each module
         /// whose vendor string equals "KINGSTON" exactly, compared case-sensitively, adds one.
         /// ConnectedDeviceNumber is overwritten on every call and ends in the range 0 to 4.
         /// </summary>
@@ -38,7 +38,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
                 i++;
             }
             VendorName = "";
-            MB.GetDRAMInfo(168, out VendorName, out ReversionName);
+            MB.GetDRAMInfo(166, out VendorName, out ReversionName);
             if (VendorName == "KINGSTON")
             {
                 i++;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using MsiHid;
 
 namespace MysticLight_AllDevice.Device.Keyboard.GK50LP
 {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Threading;
+using MsiHid;
 
 namespace MysticLight_AllDevice.Device.Keyboard.GK80
 {

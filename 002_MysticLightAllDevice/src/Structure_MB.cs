@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace UC_Mystic_Light
+namespace MysticLight_AllDevice
 {
-    internal static class MB
+    public static class MB
     {
         /// <summary>
         /// The file name marks a 32-bit build, which can only load into a 32-bit process; otherwise
