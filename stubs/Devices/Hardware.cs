@@ -6,10 +6,15 @@
 //   board MS-7B10                      the motherboard product (Win32_BaseBoard)
 //   hid 1462 7B10                      a USB HID device present, VID and PID in hex
 //   dram 0xA0 KINGSTON HX432C16PB3A/8  a memory module: SPD address, manufacturer, part number
-//   hue <id> <ip> pressed|released     a Hue bridge found on the network, and its link button
-//   nanoleaf <id> <ip> pressed|released  a Nanoleaf controller, and its pairing button
-//   audio 0.5 0.25                     the render endpoint's two-channel peak level
+//   hue <id> <ip> pressed|released [n]       a Hue bridge found on the network, its link button,
+//                                            and its n lights (3 when no count is given)
+//   nanoleaf <id> <ip> pressed|released [n]  a Nanoleaf controller, its pairing button, and its n
+//                                            panels (9 when no count is given)
+//   audio 0.5 0.25                     the render endpoint's two-channel peak level (left, right,
+//                                      0 to 1; the first line counts); no line: no render endpoint
 // Log (path: AMBIENTLINK_HARDWARE_LOG, else hardware.log beside the program): one line a write.
+// Lamp lines: "Hue <id> <call>([lights hit],<the other arguments>)" per connected bridge, and
+// "Nanoleaf <id> <call>([panels hit],...)" per connected controller; colours as #RRGGBB.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
