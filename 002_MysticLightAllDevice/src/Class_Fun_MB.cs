@@ -10,9 +10,9 @@ namespace MysticLight_AllDevice
         public MBInfo MB_Info;
 
         /// <summary>
-        /// Fills MB_Info.Product and MB_Info.Version from Win32_BaseBoard; with several board
-        /// objects the last one wins. WMI gives no chipset type or market name, so Chipest_Type
-        /// and Market stay as they are.
+        /// Fills MB_Info.Product from Win32_BaseBoard; with several board objects the last one
+        /// wins. WMI gives no chipset type or market name, so Chipest_Type and Market stay as
+        /// they are.
         /// </summary>
         public void GetWMI()
         {
@@ -20,7 +20,6 @@ namespace MysticLight_AllDevice
             foreach (ManagementObject mo in mt.Get())
             {
                 MB_Info.Product = (string)mo["Product"];
-                MB_Info.Version = (string)mo["Version"];
             }
         }
 
