@@ -6,6 +6,7 @@
 //   board MS-7B10                      the motherboard product (Win32_BaseBoard)
 //   hid 1462 7B10                      a USB HID device present, VID and PID in hex
 //   dram 0xA0 KINGSTON HX432C16PB3A/8  a memory module: SPD address, manufacturer, part number
+//   gpu RTX2080_TRIO                   a graphics card the vendor API counts, by model (one word)
 //   hue <id> <ip> pressed|released     a Hue bridge found on the network, and its link button
 //   nanoleaf <id> <ip> pressed|released  a Nanoleaf controller, and its pairing button
 //   audio 0.5 0.25                     the render endpoint's two-channel peak level
