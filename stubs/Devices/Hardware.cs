@@ -3,9 +3,10 @@
 //
 // Description (path: environment variable AMBIENTLINK_HARDWARE, else hardware.txt beside the program),
 // one item a line, words split by blanks, '#' starts a comment:
-//   board MS-7B10                      the motherboard product (Win32_BaseBoard)
+//   board MS-7B10 [maker]              the motherboard product and maker (Win32_BaseBoard)
 //   hid 1462 7B10                      a USB HID device present, VID and PID in hex
 //   dram 0xA0 KINGSTON HX432C16PB3A/8  a memory module: SPD address, manufacturer, part number
+//   gpu RTX2080_TRIO                   a graphics card the vendor API counts, by model (one word)
 //   hue <id> <ip> pressed|released [n]       a Hue bridge found on the network, its link button,
 //                                            and its n lights (3 when no count is given)
 //   nanoleaf <id> <ip> pressed|released [n]  a Nanoleaf controller, its pairing button, and its n
