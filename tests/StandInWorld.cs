@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AmbientLink.Tests
+{
+    /// <summary>
+    /// A fresh stand-in hardware description and hardware log for one test, in a folder of its own.
+    /// </summary>
+    public sealed class StandInWorld : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "ambientlink-" + Guid.NewGuid().ToString("N"));
+        public string DescriptionPath => Path.Combine(Dir, "hardware.txt");
+        public string LogPath => Path.Combine(Dir, "hardware.log");
+
+        public StandInWorld(params string[] description)
+        {
+            Directory.CreateDirectory(Dir);
+            File.WriteAllLines(DescriptionPath, description);
+            Environment.SetEnvironmentVariable("AMBIENTLINK_HARDWARE", DescriptionPath);
+            Environment.SetEnvironmentVariable("AMBIENTLINK_HARDWARE_LOG", LogPath);
+        }
+
+        public void Add(string line) => File.AppendAllText(DescriptionPath, line + Environment.NewLine);
+
+        public string[] Log => File.Exists(LogPath) ? File.ReadAllLines(LogPath) : new string[0];
+
+        public void ClearLog() => File.Delete(LogPath);
+
+        /// <summary>Waits up to the timeout for a log line containing every given part.</summary>
+        public string WaitFor(params string[] parts) => WaitFor(5000, parts);
+
+        public string WaitFor(int timeoutMs, params string[] parts)
+        {
+            string found = null;
+            Eventually(() => (found = Log.FirstOrDefault(l => parts.All(l.Contains))) != null, timeoutMs);
+            Assert.True(found != null, "no log line with: " + string.Join(" & ", parts) + "\n" + string.Join("\n", Log.Reverse().Take(30)));
+            return found;
+        }
+
+        public static bool Eventually(Func<bool> condition, int timeoutMs = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Thread.Sleep(50);
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+}
