@@ -13,7 +13,6 @@ using System.Windows.Controls.Primitives;
 using System.Runtime.Serialization.Json;
 
 using MLModule;
-using SyncData;
 using System.Windows.Threading;
 
 namespace UC_Mystic_Light

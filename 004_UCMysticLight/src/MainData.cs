@@ -1,6 +1,8 @@
 using Microsoft.Win32;
 using MLModule;
 using MysticLight_AllDevice;
+using MysticLight_AllDevice.Device.Monitor.MPG;
+using NORMEDEX;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -57,8 +59,9 @@ namespace UC_Mystic_Light
         /// </summary>
         public static int WindowState = 0; //0:不顯示 1:Show
 
-        public static void SetRegKey(string KeyPath, string KeyName, object KeyValue, RegistryValueKind Kind)
+        public static void SetRegKey(string KeyPath, string KeyName, object KeyValue, RegistryValueKind Kind = RegistryValueKind.String)
         {
+            CRegistry.SetKeyValue(KeyPath, KeyName, KeyValue, Kind);
         }
 
         public static string GetRegKey(string KeyPath, string KeyName)

@@ -1,6 +1,7 @@
 namespace UC_Mystic_Light {
     using Microsoft.Win32;
     using MLModule;
+    using NORMEDEX;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

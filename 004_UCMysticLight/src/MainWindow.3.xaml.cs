@@ -14,8 +14,6 @@ using System.Xml.XPath;
 using System.Web.Script.Serialization;
 using Microsoft.Win32;
 using Version = System.Version;
-using UC_Mystic_Light.Properties;
-using SyncData;
 using MLModule;
 
 namespace UC_Mystic_Light

@@ -7,8 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using UC_Mystic_Light.UC_GameModePopup;
-using UC_Mystic_Light.UC_ManagePopup;
+using MLModule;
 using UC_Mystic_Light.UC_TabPages;
 using Microsoft.Win32;
 

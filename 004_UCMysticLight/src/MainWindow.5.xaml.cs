@@ -12,7 +12,6 @@ using System.Web.Script.Serialization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using SyncData;
 using MLModule;
 using System.Windows.Threading;
 using System.Net.NetworkInformation;

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Xml.Serialization;
+using MLModule;
 namespace UC_Mystic_Light
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using MLModule;
-using SyncData;
 using System.Management;
 using System.Resources;
 using System.Windows;

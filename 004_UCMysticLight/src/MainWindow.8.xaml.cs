@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Management;
 using System.Collections.Generic;
-using SyncData;
 using MLModule;
 using Microsoft.Win32;
 

@@ -126,7 +126,8 @@ namespace UC_Mystic_Light
 
                     // Exceptions from SaveProfile, such as unparsable palette text, are caught
                     // below without a message.
-                    SaveProfile(listProfiles[ProfileIndex].ProfileName.Text + ".ML3");
+                    Directory.CreateDirectory(MainData.DirPath);
+                    SaveProfile(MainData.DirPath + listProfiles[ProfileIndex].ProfileName.Text + ".ML3");
                 }
                 else
                     MessageBox.Show(TryFindResource("StringSentenceFileBlank") as string);
@@ -179,7 +180,7 @@ namespace UC_Mystic_Light
                 // notice.
                 if (File.Exists(MainData.DirPath + listProfiles[ProfileIndex].ProfileName.Text + ".ML3"))
                 {
-                    LoadProfile(listProfiles[ProfileIndex].ProfileName.Text + ".ML3", true);
+                    LoadProfile(MainData.DirPath + listProfiles[ProfileIndex].ProfileName.Text + ".ML3", true);
                     // The profile is loaded first so the fields hold it, and only then written to
                     // ML3.cfg. bProfile is false, so ML3.cfg gets the device lists and effect
                     // colours but no palette section and no CurrentStyleIndex. Writing ML3.cfg
@@ -197,8 +198,8 @@ namespace UC_Mystic_Light
 
         public void SaveProfile(string filename,bool bProfile = true)
         {
-            // filename is passed as given. Callers pass a bare name with the .ML3 extension, or
-            // ML3.cfg, without MainData.DirPath.
+            // filename is passed as given. Callers pass a profile as MainData.DirPath plus its
+            // name with the .ML3 extension, or the bare ML3.cfg.
             Class_INI Profiles = new Class_INI(filename);
             // Runs on every save, profile or not. For any file other than ML3.cfg the key is left
             // empty afterwards.

@@ -1,5 +1,6 @@
 using System;
 using UC_Mystic_Light;
+using NORMEDEX;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;

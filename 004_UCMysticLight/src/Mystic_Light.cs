@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Management;
 using System.Windows;
-using UCLibrary;
 using System.Windows.Controls;
 using System.Windows.Media;
 

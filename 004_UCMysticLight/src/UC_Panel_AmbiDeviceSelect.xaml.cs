@@ -5,6 +5,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using API_PhilipsHue;
+using API_Nanoleaf;
 
 namespace UC_Mystic_Light
 {

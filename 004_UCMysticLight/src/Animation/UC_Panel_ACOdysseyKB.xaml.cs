@@ -5,9 +5,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Threading;
 using System.Web.Script.Serialization;
-using MLTray;
-using SetEffectBase;
-using SyncData;
 
 using Microsoft.Win32;
 using System.Management;

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 
 using Microsoft.Win32;
+using NORMEDEX;
 
 namespace UC_Mystic_Light.UC_TabPages
 {

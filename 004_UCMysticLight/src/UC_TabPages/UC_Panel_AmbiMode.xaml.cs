@@ -17,6 +17,7 @@ using System.Management;
 using Microsoft.Win32; 
 using System.Data.SqlTypes;
 using MLModule;
+using NORMEDEX;
 using System.Security.Policy;
 using System.Drawing.Text;
 using Microsoft.Win32.SafeHandles;

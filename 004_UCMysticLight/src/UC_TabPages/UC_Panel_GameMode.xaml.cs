@@ -13,7 +13,6 @@ using System.Management;
 using Microsoft.Win32; 
 using System.Data.SqlTypes;
 using MLModule;
-using PELRAVELKeyboard;
 using System.Security.Policy;
 using System.Drawing.Text;
 using Microsoft.Win32.SafeHandles;

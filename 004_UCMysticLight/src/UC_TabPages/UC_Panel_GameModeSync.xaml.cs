@@ -11,12 +11,10 @@ using System.Management;
 using Microsoft.Win32; 
 using System.Data.SqlTypes;
 using MLModule;
-using PELRAVELKeyboard;
 using System.Security.Policy;
 using System.Drawing.Text;
 using Microsoft.Win32.SafeHandles;
 using System.Windows.Markup;
-using Microsoft.Win32.TaskScheduler;
 using System.Media;
 
 namespace UC_Mystic_Light.UC_TabPages
