@@ -94,7 +94,6 @@ namespace UC_Mystic_Light {
         private ThreadStart ThreadStart_TimerRazerSwitchCheck;
         private Thread Thread_TimerRazerSwitchCheck;
         private static AutoResetEvent AutoResetSwitch;
-        private static ManagementEventWatcher RegEvent_LEDControlState_Watcher;
         private bool bSpeedChecked;
         private bool bBrightChecked;
         private bool bSpeedUnChecked;
@@ -390,6 +389,44 @@ namespace UC_Mystic_Light {
             AllSync.Unchecked += AllSync_Unchecked;
             CheckBox_EnableSwitch.Checked += CheckBox_EnableSwitch_Checked;
             CheckBox_EnableSwitch.Unchecked += CheckBox_EnableSwitch_Unchecked;
+            foreach (CheckBox speedLevel in new CheckBox[] { SpeedLevel0, SpeedLevel1, SpeedLevel2, SpeedLevel3, SpeedLevel4 })
+            {
+                speedLevel.Checked += SpeedLevel_Checked;
+                speedLevel.Unchecked += SpeedLevel_Unchecked;
+            }
+            foreach (CheckBox brightLevel in new CheckBox[] { BrightLevel0, BrightLevel1, BrightLevel2, BrightLevel3, BrightLevel4 })
+            {
+                brightLevel.Checked += BrightLevel_Checked;
+                brightLevel.Unchecked += BrightLevel_Unchecked;
+            }
+            tbxCycleNumber.PreviewKeyDown += tbxCycleNumber_PreviewKeyDown;
+            tbxCycleNumber.TextChanged += tbxCycleNumber_TextChanged;
+            tbxCycleNumber.PreviewLostKeyboardFocus += tbxCycleNumber_PreviewLostKeyboardFocus;
+            CheckBox_AmbiModeSwitch.Checked += CheckBox_AmbiModeSwitch_Checked;
+            CheckBox_AmbiModeSwitch.Unchecked += CheckBox_AmbiModeSwitch_Unchecked;
+            CheckBox_SoundModeSwitch.Checked += CheckBox_SoundModeSwitch_Checked;
+            CheckBox_SoundModeSwitch.Unchecked += CheckBox_SoundModeSwitch_Unchecked;
+            Button_StyleBack.Click += Button_StyleBack_Click;
+            Button_StyleNext.Click += Button_StyleNext_Click;
+            AllSync.Checked += AllSync_Checked;
+            Button_SyncLeft.Click += Button_SyncLeft_Click;
+            Button_SyncRight.Click += Button_SyncRight_Click;
+            Button_New.Click += Button_New_Click;
+            CheckBox_Flip.Checked += CheckBox_Flip_Checked;
+            CheckBox_Flip.Unchecked += CheckBox_Flip_Unchecked;
+            Party.Checked += Party_Checked;
+            Party.Unchecked += Party_Unchecked;
+            Button_OLED.Click += Button_OLED_Click;
+            Button_VGA_OLED.Click += Button_VGA_OLED_Click;
+            Button_VGA_Persistence.Click += Button_VGA_Persistence_Click;
+            Button_DeviceBack.Click += Button_DeviceBack_Click;
+            Button_DeviceNext.Click += Button_DeviceNext_Click;
+            foreach (Path multiColor in new Path[] { MultiColor0, MultiColor1, MultiColor2, MultiColor3, MultiColor4, MultiColor5,
+                MultiColor6, MultiColor7, MultiColor8, MultiColor9, MultiColor10, MultiColor11 })
+            {
+                multiColor.MouseLeftButtonUp += MultiColors_MouseLeftButtonUp;
+            }
+            Button_Apply.Click += Button_Apply_Click;
         }
 
 		public void Initial()

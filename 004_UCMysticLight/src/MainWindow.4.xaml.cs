@@ -13,7 +13,7 @@ using Microsoft.Win32;
 
 namespace UC_Mystic_Light
 {
-    public partial class MainWindow : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public partial class MainWindow : System.Windows.Controls.UserControl
     {
         /// <summary>
         /// Keeps the last position whose key equals the token. That position is then used on

@@ -7,7 +7,7 @@ using System.Windows.Markup;
 
 namespace UC_Mystic_Light
 {
-	public partial class MainWindow : UserControl, IComponentConnector
+	public partial class MainWindow : UserControl
 	{
 		/// <summary>
 		/// Sets which speed and brightness level controls and labels are shown. The device string

@@ -3,7 +3,7 @@ namespace UC_Mystic_Light
     /// <summary>
     /// MainWindow.xaml에 대한 상호 작용 논리
     /// </summary>
-    public partial class MainWindow : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public partial class MainWindow : System.Windows.Controls.UserControl
     {
         /// <summary>
         /// Same signature as EventArrivedEventHandler, so one method can serve either delegate.
@@ -29,40 +29,6 @@ namespace UC_Mystic_Light
         {
             Insert,
             Remove
-        }
-
-        private sealed partial class ag
-        {
-            public bool IsMainDevice(MLModule.PartItem x)
-            {
-                return (x.MainDevice == this.gn.items[this.i]);
-            }
-        }
-
-        private sealed class SecondMainDeviceMatcher
-        {
-            public y owner;
-
-            public int i;
-            /// <summary>
-            /// Reads items[i] on every call, so i must stay within owner.items while this predicate
-            /// is in use, and changing i afterwards changes which device matches.
-            /// </summary>
-            public bool IsMainDevice(MLModule.PartItem x)
-            {
-                return (x.MainDevice == this.owner.items[this.i]);
-            }
-        }
-
-        private sealed class ThirdMainDeviceMatcher
-        {
-            public y owner;
-
-            public int i;
-            public bool IsMainDevice(MLModule.PartItem x)
-            {
-                return (x.MainDevice == this.owner.items[this.i]);
-            }
         }
     }
 }
