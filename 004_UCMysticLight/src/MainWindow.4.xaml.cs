@@ -7,14 +7,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using UC_Mystic_Light.UC_GameModePopup;
-using UC_Mystic_Light.UC_ManagePopup;
+using MLModule;
 using UC_Mystic_Light.UC_TabPages;
 using Microsoft.Win32;
 
 namespace UC_Mystic_Light
 {
-    public partial class MainWindow : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public partial class MainWindow : System.Windows.Controls.UserControl
     {
         /// <summary>
         /// Keeps the last position whose key equals the token. That position is then used on
