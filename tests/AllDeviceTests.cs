@@ -144,7 +144,8 @@ namespace AmbientLink.Tests
                 world.WaitFor("GM50 Static(9,9,9)");
                 Thread.Sleep(300);
                 Assert.DoesNotContain(world.Log, l => l.StartsWith(GK50LP) || l.StartsWith("GE73 Set_Keyboard_SyncColor_All"));
-                Assert.False(new AllDevice().Set_Color_PerKeyRGB(0, new List<AllDevice.KeyAndRGB>()));
+                all.IsHotKeyWorking = false;
+                Assert.False(all.Set_Color_PerKeyRGB(0, new List<AllDevice.KeyAndRGB>()));
                 all.Close_AllDevice();
             }
         }
