@@ -12,6 +12,7 @@
 //     watcher starts and never fires.
 // A handler's exception is written to stderr and polling goes on.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -160,6 +161,7 @@ namespace System.Management
         /// <summary>The value as text with its kind, or null when the key or the value is absent.</summary>
         static string ReadValue(string keyPath, string valueName)
         {
+            ForgetCachedKey(keyPath);
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
             {
                 object value = key == null ? null : key.GetValue(valueName);
@@ -172,6 +174,34 @@ namespace System.Management
                 if (strings != null)
                     return "multi:" + string.Join("\0", strings);
                 return value.GetType().Name + ":" + Convert.ToString(value, CultureInfo.InvariantCulture);
+            }
+        }
+
+        /// <summary>
+        /// Mono keeps one copy of a key's values per process while any RegistryKey on it is open, and
+        /// the code leaves keys open (Registry.GetValue/SetValue never close theirs), so that process
+        /// would never see what another process writes. Flushing this process's pending writes and
+        /// dropping its copy makes the next open read the key's file again. Nothing to do on Windows.
+        /// </summary>
+        static void ForgetCachedKey(string keyPath)
+        {
+            Type handler = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
+            if (handler == null)
+                return;
+            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+            var dirs = (System.Collections.Hashtable)handler.GetField("dir_to_handler", all).GetValue(null);
+            string tail = ("localmachine/" + keyPath.Replace('\\', '/')).ToLowerInvariant();
+            lock (handler)
+            {
+                foreach (string dir in new System.Collections.ArrayList(dirs.Keys))
+                {
+                    if (!dir.Replace('\\', '/').ToLowerInvariant().EndsWith(tail))
+                        continue;
+                    object cached = dirs[dir];
+                    if ((bool)handler.GetField("dirty", all).GetValue(cached))
+                        handler.GetMethod("Flush", all, null, Type.EmptyTypes, null).Invoke(cached, null);
+                    dirs.Remove(dir);
+                }
             }
         }
 
