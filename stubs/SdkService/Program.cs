@@ -45,15 +45,22 @@ namespace SdkService
 
         public static void Main()
         {
+            HttpListener listener = Start();
+            Console.WriteLine("SDK service on http://localhost:1462/sdk/ (Enter stops it)");
+            Console.ReadLine();
+            listener.Stop();
+        }
+
+        /// <summary>Starts answering on a background thread; Stop() on the listener ends it.</summary>
+        public static HttpListener Start()
+        {
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:1462/sdk/");
             listener.Prefixes.Add("http://127.0.0.1:1462/sdk/");
             listener.Start();
             Thread serve = new Thread(() => Serve(listener)) { IsBackground = true };
             serve.Start();
-            Console.WriteLine("SDK service on http://localhost:1462/sdk/ (Enter stops it)");
-            Console.ReadLine();
-            listener.Stop();
+            return listener;
         }
 
         /// <summary>One request at a time, so posted commands reach the registry in the order they came.</summary>
