@@ -163,6 +163,11 @@ namespace System.Management
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
             {
                 object value = key == null ? null : key.GetValue(valueName);
+                // Closing this key can make Mono forget the key's values written in this process
+                // and not yet saved (it saves 3 s after a write); the next opener would read the
+                // file without them. Saved now, they are not lost.
+                if (key != null)
+                    key.Flush();
                 if (value == null)
                     return null;
                 var bytes = value as byte[];
