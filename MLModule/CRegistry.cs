@@ -26,6 +26,8 @@ namespace MLModule
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(KeyPath(subKey)))
                 {
                     key.SetValue(valueName, value, kind);
+                    // Saved at once: on Mono, closing the key can drop values not yet saved.
+                    key.Flush();
                     return true;
                 }
             }

@@ -351,3 +351,23 @@ namespace AmbientLink.Tests
         }
     }
 }
+
+namespace AmbientLink.Tests
+{
+    public class BackEndCloseTests
+    {
+        [Fact]
+        public void ClosedBackEndNoLongerTakesCommands()
+        {
+            using (var world = new StandInWorld(BackEnd.Description))
+            {
+                BackEnd.Set("LED", "Ambi_Mode", "");
+                App.LogMessage = new Class_LogMessage("NORMEDEX", AppDomain.CurrentDomain.BaseDirectory);
+                new CGame_SyncHandle().Close();
+                BackEnd.Set("LED", "Ambi_Mode", "rdbSky");
+                Assert.False(StandInWorld.Eventually(() => CRegistry.GetKeyValue("LED", "Ambi_Mode") == "", 1000), "a stopped watcher took Ambi_Mode");
+                BackEnd.Set("LED", "Ambi_Mode", "");
+            }
+        }
+    }
+}
