@@ -132,7 +132,7 @@ namespace AmbientLink.Tests
         {
             byte[] shortFrame = MakeFrame(9, 9, 9, 0x0A0A0A, 0x0A0A0A, 0x0A0A0A, 0x0A0A0A, 0x0A0A0A);
             BackEnd.Set(Data, "DynamicEffectData", shortFrame.Take(shortFrame.Length - 3).ToArray());
-            Assert.True(StandInWorld.Eventually(() => ((byte[])BackEnd.Raw(Data, "DynamicEffectData")).Length == 0), "frame not taken");
+            Assert.True(StandInWorld.Eventually(() => (BackEnd.Raw(Data, "DynamicEffectData") as byte[])?.Length == 0), "frame not taken");
             Frame(1, 2, 4, 0x300000);
             world.WaitFor("Nanoleaf n1 setDynamicLight([1 2 3 4],[#300000 #300000 #300000 #300000],2)");
             Assert.DoesNotContain(world.Log, l => l.Contains("#0A0A0A") || l.Contains("#090909"));

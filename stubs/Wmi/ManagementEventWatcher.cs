@@ -161,7 +161,7 @@ namespace System.Management
         /// <summary>The value as text with its kind, or null when the key or the value is absent.</summary>
         static string ReadValue(string keyPath, string valueName)
         {
-            ForgetCachedKey(keyPath);
+            RefreshCachedValue(keyPath, valueName);
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
             {
                 object value = key == null ? null : key.GetValue(valueName);
@@ -185,10 +185,11 @@ namespace System.Management
         /// <summary>
         /// Mono keeps one copy of a key's values per process while any RegistryKey on it is open, and
         /// the code leaves keys open (Registry.GetValue/SetValue never close theirs), so that process
-        /// would never see what another process writes. Flushing this process's pending writes and
-        /// dropping its copy makes the next open read the key's file again. Nothing to do on Windows.
+        /// would never see what another process writes. When this process's copy has nothing unsaved
+        /// and the key's file holds another value under the watched name, the copy takes the file's
+        /// value. Nothing to do on Windows.
         /// </summary>
-        static void ForgetCachedKey(string keyPath)
+        static void RefreshCachedValue(string keyPath, string valueName)
         {
             Type handler = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
             if (handler == null)
@@ -196,18 +197,64 @@ namespace System.Management
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
             var dirs = (System.Collections.Hashtable)handler.GetField("dir_to_handler", all).GetValue(null);
             string tail = ("localmachine/" + keyPath.Replace('\\', '/')).ToLowerInvariant();
+            object cached = null;
             lock (handler)
+                foreach (string dir in dirs.Keys)
+                    if (dir.Replace('\\', '/').ToLowerInvariant().EndsWith(tail))
+                        cached = dirs[dir];
+            if (cached == null)
+                return;
+            var values = (System.Collections.Hashtable)handler.GetField("values", all).GetValue(cached);
+            object stored;
+            try
             {
-                foreach (string dir in new System.Collections.ArrayList(dirs.Keys))
+                stored = StoredValue((string)handler.GetField("file", all).GetValue(cached), valueName);
+            }
+            catch (System.Xml.XmlException)
+            {
+                return; // caught while another process writes it; the next poll reads it whole
+            }
+            if (stored == OtherKind)
+                return;
+            lock (values)
+                if (!(bool)handler.GetField("dirty", all).GetValue(cached) && !Equals(Describe(stored), Describe(values[valueName])))
                 {
-                    if (!dir.Replace('\\', '/').ToLowerInvariant().EndsWith(tail))
-                        continue;
-                    object cached = dirs[dir];
-                    if ((bool)handler.GetField("dirty", all).GetValue(cached))
-                        handler.GetMethod("Flush", all, null, Type.EmptyTypes, null).Invoke(cached, null);
-                    dirs.Remove(dir);
+                    if (stored == null)
+                        values.Remove(valueName);
+                    else
+                        values[valueName] = stored;
+                }
+        }
+
+        /// <summary>The value as Mono's registry file keeps it (string, int, bytearray, qword); null when absent.</summary>
+        static object StoredValue(string file, string valueName)
+        {
+            if (!System.IO.File.Exists(file))
+                return null;
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(System.IO.File.ReadAllText(file));
+            foreach (System.Xml.XmlElement value in doc.GetElementsByTagName("value"))
+            {
+                if (value.GetAttribute("name") != valueName)
+                    continue;
+                switch (value.GetAttribute("type"))
+                {
+                    case "string": return value.InnerText;
+                    case "int": return int.Parse(value.InnerText, CultureInfo.InvariantCulture);
+                    case "qword": return long.Parse(value.InnerText, CultureInfo.InvariantCulture);
+                    case "bytearray": return Convert.FromBase64String(value.InnerText);
+                    default: return OtherKind;
                 }
             }
+            return null;
+        }
+
+        static readonly object OtherKind = new object();
+
+        static string Describe(object value)
+        {
+            var bytes = value as byte[];
+            return bytes != null ? BitConverter.ToString(bytes) : value == null ? null : value.GetType().Name + ":" + value;
         }
 
         /// <summary>
