@@ -23,8 +23,8 @@ namespace AmbientLink.Tests
         public static readonly string SharedKey = string.Format(@"SOFTWARE{0}\PELRAVEL\LED_Sync", Environment.Is64BitOperatingSystem ? @"\Wow6432Node" : "");
         public static readonly string[] Description =
         {
-            "board MS-7B17", "hid 1462 7B17", "hid 1038 1122", "hid 1038 1126", "hue h1 10.0.0.2 released 2", "hue h2 10.0.0.4 released",
-            "nanoleaf n1 10.0.0.3 released 4", "nanoleaf n2 10.0.0.5 released", "audio 0.5 0.25",
+            "board MS-7B17", "hid 1462 7B17", "hid 1038 1122", "hid 1038 1126", "hue h1 127.0.0.2 released 2", "hue h2 127.0.0.4 released",
+            "nanoleaf n1 127.0.0.3 released 4", "nanoleaf n2 127.0.0.5 released", "audio 0.5 0.25",
         };
 
         public readonly StandInWorld World = new StandInWorld(Description);
@@ -231,9 +231,9 @@ namespace AmbientLink.Tests
         public void DiscoverySavesTheBridgesAndControllersFound()
         {
             Command("LED", "Ambi_DiscoverSet", "SetHueDiscover");
-            Saved("Ambi_HueInfos", "\"h2\":{\"id\":\"h2\",\"instance\":\"10.0.0.4\"");
+            Saved("Ambi_HueInfos", "\"h2\":{\"id\":\"h2\",\"instance\":\"127.0.0.4\"");
             Command("LED", "Ambi_DiscoverSet", "SetNanoleafDiscover");
-            Saved("Ambi_NanoleafInfos", "\"n2\":{\"id\":\"n2\",\"instance\":\"10.0.0.5\"");
+            Saved("Ambi_NanoleafInfos", "\"n2\":{\"id\":\"n2\",\"instance\":\"127.0.0.5\"");
         }
 
         [Fact]
