@@ -106,3 +106,45 @@ namespace StandIn
         }
     }
 }
+
+namespace StandIn
+{
+    /// <summary>
+    /// A stand-in device on the HID bus: Init opens it when the description lists its VID/PID, and
+    /// every call while it is open and still listed is a line in the hardware log ("name call(args)").
+    /// </summary>
+    public abstract class HidDevice
+    {
+        readonly string name;
+        readonly int vid, pid;
+        bool opened;
+
+        protected HidDevice(string name, int vid, int pid)
+        {
+            this.name = name;
+            this.vid = vid;
+            this.pid = pid;
+        }
+
+        public bool Init()
+        {
+            opened = Hardware.HasHid(vid, pid);
+            return Send("Init");
+        }
+
+        public bool CloseDevice()
+        {
+            Send("CloseDevice");
+            opened = false;
+            return true;
+        }
+
+        protected bool Send(string call, params object[] args)
+        {
+            if (!opened || !Hardware.HasHid(vid, pid))
+                return false;
+            Hardware.Log(name, call, args);
+            return true;
+        }
+    }
+}

@@ -5,27 +5,15 @@ using StandIn;
 
 namespace MysticLight_AllDevice.Device.CPU_FAN.MS4425
 {
-    public class Nuvoton_MS4425_CPUFAN
+    public class Nuvoton_MS4425_CPUFAN : HidDevice
     {
         const int VID = 0x0DB0, PID = 0x48D1;
-        bool opened;
+
+        public Nuvoton_MS4425_CPUFAN() : base("MS4425", VID, PID) { }
 
         public static bool IsDeviceConnect()
         {
             return Hardware.HasHid(VID, PID);
-        }
-
-        public bool Init()
-        {
-            opened = IsDeviceConnect();
-            return Send("Init");
-        }
-
-        public bool CloseDevice()
-        {
-            Send("CloseDevice");
-            opened = false;
-            return true;
         }
 
         public bool Set_SyncStatic(byte r, byte g, byte b, int brightness)
@@ -56,14 +44,6 @@ namespace MysticLight_AllDevice.Device.CPU_FAN.MS4425
         public bool Set_Apply(bool saveToDevice)
         {
             return Send("Set_Apply", saveToDevice);
-        }
-
-        bool Send(string call, params object[] args)
-        {
-            if (!opened || !IsDeviceConnect())
-                return false;
-            Hardware.Log("MS4425", call, args);
-            return true;
         }
     }
 }

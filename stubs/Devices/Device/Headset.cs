@@ -5,27 +5,15 @@ using StandIn;
 
 namespace MysticLight_AllDevice.Device.Headset
 {
-    public class GH70
+    public class GH70 : HidDevice
     {
         const int VID = 0x0D22, PID = 0x2871;
-        bool opened;
+
+        public GH70() : base("GH70", VID, PID) { }
 
         public static bool IsGH70Connect()
         {
             return Hardware.HasHid(VID, PID);
-        }
-
-        public bool Init()
-        {
-            opened = IsGH70Connect();
-            return Send("Init");
-        }
-
-        public bool CloseDevice()
-        {
-            Send("CloseDevice");
-            opened = false;
-            return true;
         }
 
         public bool Style_Static(byte[] r, byte[] g, byte[] b, int brightness)
@@ -46,14 +34,6 @@ namespace MysticLight_AllDevice.Device.Headset
         public bool Style_Wave(int brightness, int speed)
         {
             return Send("Style_Wave", brightness, speed);
-        }
-
-        bool Send(string call, params object[] args)
-        {
-            if (!opened || !IsGH70Connect())
-                return false;
-            Hardware.Log("GH70", call, args);
-            return true;
         }
     }
 }

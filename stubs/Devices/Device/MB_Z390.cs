@@ -5,27 +5,15 @@ using StandIn;
 
 namespace MysticLight_AllDevice.Device.MB_Z390
 {
-    public class PELRAVEL_B926_LED
+    public class PELRAVEL_B926_LED : HidDevice
     {
         const int VID = 0x1462, PID = 0xB926;
-        bool opened;
+
+        public PELRAVEL_B926_LED() : base("B926", VID, PID) { }
 
         public static bool IsDeviceConnect()
         {
             return Hardware.HasHid(VID, PID);
-        }
-
-        public bool Init()
-        {
-            opened = IsDeviceConnect();
-            return Send("Init");
-        }
-
-        public bool CloseDevice()
-        {
-            Send("CloseDevice");
-            opened = false;
-            return true;
         }
 
         public bool Set_Style_Static(byte r, byte g, byte b)
@@ -46,14 +34,6 @@ namespace MysticLight_AllDevice.Device.MB_Z390
         public bool Set_Style_RainbowWave()
         {
             return Send("Set_Style_RainbowWave");
-        }
-
-        bool Send(string call, params object[] args)
-        {
-            if (!opened || !IsDeviceConnect())
-                return false;
-            Hardware.Log("B926", call, args);
-            return true;
         }
     }
 }

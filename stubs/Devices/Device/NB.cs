@@ -9,10 +9,11 @@ using StandIn;
 
 namespace MysticLight_AllDevice.Device.NB.GE73
 {
-    public class PELRAVEL_NB_GE73
+    public class PELRAVEL_NB_GE73 : HidDevice
     {
         const int VID = 0x1038, PID = 0x1122;
-        bool opened;
+
+        public PELRAVEL_NB_GE73() : base("GE73", VID, PID) { }
 
         /// <summary>Usages 0x04-0x65 (letters to Application key) and the eight modifiers 0xE0-0xE7.</summary>
         public static byte[] GE73_Keys_Array_AllKeys = Enumerable.Range(0x04, 0x62).Concat(Enumerable.Range(0xE0, 8)).Select(k => (byte)k).ToArray();
@@ -56,19 +57,6 @@ namespace MysticLight_AllDevice.Device.NB.GE73
             return Hardware.HasHid(VID, PID);
         }
 
-        public bool Init()
-        {
-            opened = IsDeviceConnect();
-            return Send("Init");
-        }
-
-        public bool CloseDevice()
-        {
-            Send("CloseDevice");
-            opened = false;
-            return true;
-        }
-
         public bool Set_Keyboard_SyncColor_All(byte r, byte g, byte b) { return Send("Set_Keyboard_SyncColor_All", r, g, b); }
         public bool Set_Keyboard_SyncColor_Free(byte[,] keyAndRGB) { return Send("Set_Keyboard_SyncColor_Free", keyAndRGB); }
         public bool Set_Keyboard_Color_All(byte r, byte g, byte b) { return Send("Set_Keyboard_Color_All", r, g, b); }
@@ -101,13 +89,5 @@ namespace MysticLight_AllDevice.Device.NB.GE73
         public bool Style_Keyboard_LootEpic(int colorIndex) { return Send("Style_Keyboard_LootEpic", colorIndex); }
         public bool Style_Keyboard_LowOxygen(int colorIndex) { return Send("Style_Keyboard_LowOxygen", colorIndex); }
         public bool Style_Keyboard_MeleeAtk(int colorIndex) { return Send("Style_Keyboard_MeleeAtk", colorIndex); }
-
-        bool Send(string call, params object[] args)
-        {
-            if (!opened || !IsDeviceConnect())
-                return false;
-            Hardware.Log("GE73", call, args);
-            return true;
-        }
     }
 }
