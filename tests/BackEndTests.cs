@@ -67,8 +67,13 @@ namespace AmbientLink.Tests
         }
     }
 
+    /// <summary>The tests that share the one started back end.</summary>
+    [CollectionDefinition("BackEnd")]
+    public class BackEndCollection : ICollectionFixture<BackEnd> {}
+
     /// <summary>The back end's jobs: inputs written as a game, the UI or another lighting tool writes them.</summary>
-    public class BackEndTests : IClassFixture<BackEnd>
+    [Collection("BackEnd")]
+    public class BackEndTests
     {
         const string Data = BackEnd.Data;
         readonly BackEnd backEnd;
