@@ -213,7 +213,7 @@ namespace AmbientLink.Tests
         }
 
         /// <summary>The UI's connect: discovery, the device picked from the list, then the pairing started.</summary>
-        void Connect(int kind, string id)
+        static void Connect(int kind, string id)
         {
             string[] names = kind == 1 ? new[] { "hueinfos", "ihue_select", "isstart_philips_connect" } : new[] { "nanoleafinfos", "inanoleaf_select", "isstart_nanoleaf_connect" };
             Post("command", "{\"isstart_discover\":" + kind + "}");
@@ -223,6 +223,7 @@ namespace AmbientLink.Tests
             Post("command", "{\"" + names[2] + "\":true}");
         }
 
+        /// <summary>Waits for a field of the service's command state (what the UI polls) to take the value.</summary>
         void Message(Func<CommandSDK, int> field, int value, int timeoutMs)
         {
             Assert.True(StandInWorld.Eventually(() => field(Serializer.Deserialize<CommandSDK>(Get("command"))) == value, timeoutMs), "not " + value + ": " + Get("command") + "\n" + string.Join("\n", world.Log));

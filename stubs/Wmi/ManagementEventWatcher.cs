@@ -161,7 +161,12 @@ namespace System.Management
         /// <summary>The value as text with its kind, or null when the key or the value is absent.</summary>
         static string ReadValue(string keyPath, string valueName)
         {
-            RefreshCachedValue(keyPath, valueName);
+            // Read from this process's copy when there is one: closing a key makes Mono drop the copy
+            // that every open key of that name shares, and a thread using it meanwhile finds no value.
+            System.Collections.Hashtable values = RefreshCachedValue(keyPath, valueName);
+            if (values != null)
+                lock (values)
+                    return Text(values[valueName]);
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
             {
                 object value = key == null ? null : key.GetValue(valueName);
@@ -170,16 +175,21 @@ namespace System.Management
                 // file without them. Saved now, they are not lost.
                 if (key != null)
                     key.Flush();
-                if (value == null)
-                    return null;
-                var bytes = value as byte[];
-                if (bytes != null)
-                    return "binary:" + BitConverter.ToString(bytes);
-                var strings = value as string[];
-                if (strings != null)
-                    return "multi:" + string.Join("\0", strings);
-                return value.GetType().Name + ":" + Convert.ToString(value, CultureInfo.InvariantCulture);
+                return Text(value);
             }
+        }
+
+        static string Text(object value)
+        {
+            if (value == null)
+                return null;
+            var bytes = value as byte[];
+            if (bytes != null)
+                return "binary:" + BitConverter.ToString(bytes);
+            var strings = value as string[];
+            if (strings != null)
+                return "multi:" + string.Join("\0", strings);
+            return value.GetType().Name + ":" + Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -187,13 +197,13 @@ namespace System.Management
         /// the code leaves keys open (Registry.GetValue/SetValue never close theirs), so that process
         /// would never see what another process writes. When this process's copy has nothing unsaved
         /// and the key's file holds another value under the watched name, the copy takes the file's
-        /// value. Nothing to do on Windows.
+        /// value. Returns the copy's values, null when there is none (or on Windows).
         /// </summary>
-        static void RefreshCachedValue(string keyPath, string valueName)
+        static System.Collections.Hashtable RefreshCachedValue(string keyPath, string valueName)
         {
             Type handler = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
             if (handler == null)
-                return;
+                return null;
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
             var dirs = (System.Collections.Hashtable)handler.GetField("dir_to_handler", all).GetValue(null);
             string tail = ("localmachine/" + keyPath.Replace('\\', '/')).ToLowerInvariant();
@@ -203,7 +213,7 @@ namespace System.Management
                     if (dir.Replace('\\', '/').ToLowerInvariant().EndsWith(tail))
                         cached = dirs[dir];
             if (cached == null)
-                return;
+                return null;
             var values = (System.Collections.Hashtable)handler.GetField("values", all).GetValue(cached);
             object stored;
             try
@@ -212,10 +222,10 @@ namespace System.Management
             }
             catch (System.Xml.XmlException)
             {
-                return; // caught while another process writes it; the next poll reads it whole
+                return values; // caught while another process writes it; the next poll reads it whole
             }
             if (stored == OtherKind)
-                return;
+                return values;
             lock (values)
                 if (!(bool)handler.GetField("dirty", all).GetValue(cached) && !Equals(Describe(stored), Describe(values[valueName])))
                 {
@@ -224,6 +234,7 @@ namespace System.Management
                     else
                         values[valueName] = stored;
                 }
+            return values;
         }
 
         /// <summary>The value as Mono's registry file keeps it (string, int, bytearray, qword); null when absent.</summary>
