@@ -224,16 +224,13 @@ namespace System.Management
             {
                 return values; // caught while another process writes it; the next poll reads it whole
             }
-            if (stored == OtherKind)
+            // A value missing from the file may be one this process has not saved yet: only what the
+            // file holds is taken.
+            if (stored == null || stored == OtherKind)
                 return values;
             lock (values)
                 if (!(bool)handler.GetField("dirty", all).GetValue(cached) && !Equals(Describe(stored), Describe(values[valueName])))
-                {
-                    if (stored == null)
-                        values.Remove(valueName);
-                    else
-                        values[valueName] = stored;
-                }
+                    values[valueName] = stored;
             return values;
         }
 
