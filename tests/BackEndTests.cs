@@ -60,6 +60,21 @@ namespace AmbientLink.Tests
                 return key == null ? null : key.GetValue(name);
         }
 
+        /// <summary>
+        /// The world once what an earlier test set going has reached the hardware (and a board
+        /// write's 500 ms hold has ended): the log quiet for 600 ms, then cleared.
+        /// </summary>
+        public StandInWorld Settled()
+        {
+            for (int lines = -1, n = 0; lines != World.Log.Length && n < 10; n++)
+            {
+                lines = World.Log.Length;
+                Thread.Sleep(600);
+            }
+            World.ClearLog();
+            return World;
+        }
+
         public void Dispose()
         {
             Handle.Close();
@@ -82,15 +97,7 @@ namespace AmbientLink.Tests
         public BackEndTests(BackEnd backEnd)
         {
             this.backEnd = backEnd;
-            world = backEnd.World;
-            // What an earlier test set going has reached the hardware (and a board write's 500 ms
-            // hold has ended) before this one starts: the log quiet for 600 ms.
-            for (int lines = -1, n = 0; lines != world.Log.Length && n < 10; n++)
-            {
-                lines = world.Log.Length;
-                Thread.Sleep(600);
-            }
-            world.ClearLog();
+            world = backEnd.Settled();
         }
 
         [Fact]

@@ -46,14 +46,7 @@ namespace AmbientLink.Tests
         public ServiceTests(BackEnd backEnd, Service service)
         {
             this.backEnd = backEnd;
-            world = backEnd.World;
-            // What an earlier test set going has reached the hardware before this one starts.
-            for (int lines = -1, n = 0; lines != world.Log.Length && n < 10; n++)
-            {
-                lines = world.Log.Length;
-                Thread.Sleep(600);
-            }
-            world.ClearLog();
+            world = backEnd.Settled();
         }
 
         [Fact]
