@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -151,15 +152,6 @@ namespace AmbientLink.Tests
         }
 
         [Fact]
-        public void SceneChosenByNumberReachesTheLamps()
-        {
-            // 9: the sea scene.
-            Post("command", "{\"imode_select\":9}");
-            world.WaitFor("Hue h1 SetBreath([1 2],#003EA8,#A9E4EF,#378CEB,3,10,1,1)");
-            world.WaitFor("Nanoleaf n1 SetBreath([1 2 3 4],#003EA8,#A9E4EF,#378CEB,3,10,1,1)");
-        }
-
-        [Fact]
         public void SdkSwitchOffStopsGameEventsAndOnLetsThemThrough()
         {
             try
@@ -188,19 +180,19 @@ namespace AmbientLink.Tests
         }
 
         /// <summary>Posts as the UI does, then waits for the service to have handled it (it answers in order).</summary>
-        static void Post(string route, string json)
+        internal static void Post(string route, string json)
         {
             UiWeb.WebRequestPost(Service.Url + route, json);
             Get(route);
         }
 
-        static string Get(string route)
+        internal static string Get(string route)
         {
             return UiWeb.WebRequestGet(Service.Url + route, 5000);
         }
 
         /// <summary>Position of the bridge or controller in the list the back end saved, as the UI's device list shows it.</summary>
-        static int Index(string infos, string id)
+        internal static int Index(string infos, string id)
         {
             return Serializer.Deserialize<Dictionary<string, object>>(Get("command/" + infos)).Keys.ToList().IndexOf(id);
         }
@@ -259,6 +251,72 @@ namespace AmbientLink.Tests
         static void Saved(string name, string pattern)
         {
             Assert.True(StandInWorld.Eventually(() => Regex.IsMatch(CRegistry.GetKeyValue("LED", name), pattern)), name + ": " + CRegistry.GetKeyValue("LED", name));
+        }
+    }
+
+    /// <summary>
+    /// The SDK service stand-in and the back end as two programs, started as the README starts them
+    /// (with a Mono registry of their own), and driven as the UI drives the service.
+    /// </summary>
+    public class TwoProgramTests
+    {
+        [Fact]
+        public void BridgeDiscoveredPairedThenASceneChosenReachesItsLights()
+        {
+            using (var world = new StandInWorld("board MS-7B17", "hid 1462 7B17", "hue br-A 127.0.0.7 released 3"))
+            {
+                Process service = Start("SdkService.exe", world), backEnd = null;
+                try
+                {
+                    Assert.True(StandInWorld.Eventually(() => UiWeb.WebRequestGet(Service.Url + "command", 10000) != "", 30000), "the service does not answer");
+                    backEnd = Start("NORMEDEX.exe", world);
+                    // The UI's discovery, pressed again until the starting back end takes it.
+                    int index = -1;
+                    Assert.True(StandInWorld.Eventually(() =>
+                    {
+                        ServiceTests.Post("command", "{\"isstart_discover\":1}");
+                        return StandInWorld.Eventually(() => (index = ServiceTests.Index("hueinfos", "br-A")) >= 0, 3000);
+                    }, 30000), "br-A not listed: " + ServiceTests.Get("command/hueinfos"));
+                    File.WriteAllLines(world.DescriptionPath, new[] { "board MS-7B17", "hid 1462 7B17", "hue br-A 127.0.0.7 pressed 3" });
+                    ServiceTests.Post("command", "{\"ihue_select\":" + index + ",\"isstart_philips_connect\":true}");
+                    Assert.True(StandInWorld.Eventually(() => ServiceTests.Get("command").Contains("\"iphilips_connect_message\":0"), 10000), ServiceTests.Get("command"));
+                    // 2: the sky scene.
+                    ServiceTests.Post("command", "{\"imode_select\":2}");
+                    world.WaitFor("Hue br-A SetBreath([1 2 3],#E19600,#FFC000,#FFFFFF,4,7,1,1)");
+                }
+                finally
+                {
+                    if (backEnd != null)
+                        Stop(backEnd);
+                    Stop(service);
+                }
+            }
+        }
+
+        /// <summary>mono &lt;program&gt; beside the tests, in the world's hardware and a registry of the world's own.</summary>
+        static Process Start(string program, StandInWorld world)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(world.Dir, "registry");
+            Process process = Process.Start(start);
+            process.OutputDataReceived += (sender, e) => { };
+            process.BeginOutputReadLine();
+            return process;
+        }
+
+        /// <summary>Enter ends the program; one that does not end is killed.</summary>
+        static void Stop(Process process)
+        {
+            if (!process.HasExited)
+                process.StandardInput.WriteLine();
+            if (!process.WaitForExit(10000))
+                process.Kill();
         }
     }
 }

@@ -1,10 +1,13 @@
 // Stand-in for System.Management's ManagementEventWatcher (WMI off Windows). After Start() a
 // background thread polls the source the event query names and raises EventArrived on that thread:
 //   RegistryValueChangeEvent (Hive 'HKEY_LOCAL_MACHINE', KeyPath, ValueName): the value is read
-//     about every 100 ms, opening the key afresh each time (Mono keeps HKLM in files and reads them
-//     again when a key is opened anew, so writes by other processes are seen); every change from
-//     the value seen before (created, changed, removed) raises an event whose NewEvent has Hive,
-//     KeyPath and ValueName. A rewrite of the same value is not seen.
+//     about every 100 ms; every change from the value seen before (created, changed, removed)
+//     raises an event whose NewEvent has Hive, KeyPath and ValueName. A rewrite of the same value
+//     is not seen. Mono keeps HKLM in files, and one copy of a key per process while any key on it
+//     is open; so that values other processes write reach this process and are not erased by its
+//     next save, each read first takes into every copy this process holds of a key under the
+//     AmbientLink root or LED_Sync the values whose entry in the key's file changed since the
+//     last look (values it wrote and has not saved yet stay), then saves the copy.
 //   __InstanceCreationEvent ... TargetInstance ISA 'Win32_PnPEntity': the "hid" lines of the
 //     stand-in hardware description are read about every 250 ms (WITHIN is not waited for); every
 //     line that appears raises an event whose NewEvent["TargetInstance"] is that Win32_PnPEntity.
@@ -13,6 +16,7 @@
 // A handler's exception is written to stderr and polling goes on.
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -163,7 +167,7 @@ namespace System.Management
         {
             // Read from this process's copy when there is one: closing a key makes Mono drop the copy
             // that every open key of that name shares, and a thread using it meanwhile finds no value.
-            System.Collections.Hashtable values = RefreshCachedValue(keyPath, valueName);
+            System.Collections.Hashtable values = TakeOtherProcessesValues(keyPath);
             if (values != null)
                 lock (values)
                     return Text(values[valueName]);
@@ -192,14 +196,21 @@ namespace System.Management
             return value.GetType().Name + ":" + Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Per copy of a key: the key's file as this process last read it (null: saved since), and the copy's values as text then.</summary>
+        static readonly ConditionalWeakTable<object, Tuple<string, Dictionary<string, string>>> Seen = new ConditionalWeakTable<object, Tuple<string, Dictionary<string, string>>>();
+
         /// <summary>
         /// Mono keeps one copy of a key's values per process while any RegistryKey on it is open, and
         /// the code leaves keys open (Registry.GetValue/SetValue never close theirs), so that process
-        /// would never see what another process writes. When this process's copy has nothing unsaved
-        /// and the key's file holds another value under the watched name, the copy takes the file's
-        /// value. Returns the copy's values, null when there is none (or on Windows).
+        /// would not see what another process writes, and its next save would write the stale copy
+        /// over it. So, under Mono's own registry lock, every copy this process holds of a key under
+        /// the AmbientLink root or LED_Sync takes each value whose entry in the key's file changed
+        /// since the last look (or drops it, when the file lost it), unless the copy holds unsaved
+        /// values and this one among them; a copy seen first takes what differs from the file when it
+        /// holds nothing unsaved. Then the copy is saved, as Windows shows a write to other processes
+        /// at once (Mono waits 3 s). Returns the copy of keyPath, null when there is none (or on Windows).
         /// </summary>
-        static System.Collections.Hashtable RefreshCachedValue(string keyPath, string valueName)
+        static System.Collections.Hashtable TakeOtherProcessesValues(string keyPath)
         {
             Type handler = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
             if (handler == null)
@@ -207,62 +218,90 @@ namespace System.Management
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
             var dirs = (System.Collections.Hashtable)handler.GetField("dir_to_handler", all).GetValue(null);
             string tail = ("localmachine/" + keyPath.Replace('\\', '/')).ToLowerInvariant();
-            object cached = null;
+            System.Collections.Hashtable found = null;
             lock (handler)
-                foreach (string dir in dirs.Keys)
-                    if (dir.Replace('\\', '/').ToLowerInvariant().EndsWith(tail))
-                        cached = dirs[dir];
-            if (cached == null)
-                return null;
-            var values = (System.Collections.Hashtable)handler.GetField("values", all).GetValue(cached);
-            object stored;
+                foreach (System.Collections.DictionaryEntry entry in dirs)
+                {
+                    string dir = ((string)entry.Key).Replace('\\', '/').ToLowerInvariant();
+                    if (!dir.Contains("/pelravel/ambientlink") && !dir.EndsWith("/pelravel/led_sync"))
+                        continue;
+                    var values = (System.Collections.Hashtable)handler.GetField("values", all).GetValue(entry.Value);
+                    if (dir.EndsWith(tail))
+                        found = values;
+                    string text;
+                    try
+                    {
+                        text = System.IO.File.ReadAllText((string)handler.GetField("file", all).GetValue(entry.Value));
+                    }
+                    catch (System.IO.IOException)
+                    {
+                        continue; // no file yet
+                    }
+                    lock (values)
+                    {
+                        Tuple<string, Dictionary<string, string>> seen;
+                        bool dirty = (bool)handler.GetField("dirty", all).GetValue(entry.Value);
+                        if (Seen.TryGetValue(entry.Value, out seen) && seen.Item1 == text && !dirty)
+                            continue;
+                        Dictionary<string, object> stored = StoredValues(text);
+                        if (stored == null)
+                            continue;
+                        Dictionary<string, string> before = seen != null ? seen.Item2 : dirty ? Describe(stored) : Describe(values);
+                        // A value changed in the file is taken, unless this process changed it too and has not saved it.
+                        foreach (KeyValuePair<string, object> value in stored)
+                        {
+                            string was;
+                            before.TryGetValue(value.Key, out was);
+                            if (value.Value != OtherKind && was != Text(value.Value) && (!dirty || was == Text(values[value.Key])))
+                                values[value.Key] = value.Value;
+                        }
+                        foreach (string name in before.Keys)
+                            if (!stored.ContainsKey(name) && (!dirty || before[name] == Text(values[name])))
+                                values.Remove(name);
+                        handler.GetMethod("Flush", all).Invoke(entry.Value, null);
+                        Seen.Remove(entry.Value);
+                        Seen.Add(entry.Value, Tuple.Create(dirty ? null : text, Describe(values)));
+                    }
+                }
+            return found;
+        }
+
+        /// <summary>The values of a key's file as Mono keeps them (string, int, bytearray, qword; other kinds as OtherKind, not taken); null when not whole.</summary>
+        static Dictionary<string, object> StoredValues(string text)
+        {
+            var doc = new System.Xml.XmlDocument();
             try
             {
-                stored = StoredValue((string)handler.GetField("file", all).GetValue(cached), valueName);
+                doc.LoadXml(text);
             }
             catch (System.Xml.XmlException)
             {
-                return values; // caught while another process writes it; the next poll reads it whole
+                return null; // caught while a process writes it: read at the next poll
             }
-            // A value missing from the file may be one this process has not saved yet: only what the
-            // file holds is taken.
-            if (stored == null || stored == OtherKind)
-                return values;
-            lock (values)
-                if (!(bool)handler.GetField("dirty", all).GetValue(cached) && !Equals(Describe(stored), Describe(values[valueName])))
-                    values[valueName] = stored;
-            return values;
-        }
-
-        /// <summary>The value as Mono's registry file keeps it (string, int, bytearray, qword); null when absent.</summary>
-        static object StoredValue(string file, string valueName)
-        {
-            if (!System.IO.File.Exists(file))
-                return null;
-            var doc = new System.Xml.XmlDocument();
-            doc.LoadXml(System.IO.File.ReadAllText(file));
+            var values = new Dictionary<string, object>();
             foreach (System.Xml.XmlElement value in doc.GetElementsByTagName("value"))
             {
-                if (value.GetAttribute("name") != valueName)
-                    continue;
+                string name = value.GetAttribute("name");
                 switch (value.GetAttribute("type"))
                 {
-                    case "string": return value.InnerText;
-                    case "int": return int.Parse(value.InnerText, CultureInfo.InvariantCulture);
-                    case "qword": return long.Parse(value.InnerText, CultureInfo.InvariantCulture);
-                    case "bytearray": return Convert.FromBase64String(value.InnerText);
-                    default: return OtherKind;
+                    case "string": values[name] = value.InnerText; break;
+                    case "int": values[name] = int.Parse(value.InnerText, CultureInfo.InvariantCulture); break;
+                    case "qword": values[name] = long.Parse(value.InnerText, CultureInfo.InvariantCulture); break;
+                    case "bytearray": values[name] = Convert.FromBase64String(value.InnerText); break;
+                    default: values[name] = OtherKind; break;
                 }
             }
-            return null;
+            return values;
         }
 
         static readonly object OtherKind = new object();
 
-        static string Describe(object value)
+        static Dictionary<string, string> Describe(System.Collections.IDictionary values)
         {
-            var bytes = value as byte[];
-            return bytes != null ? BitConverter.ToString(bytes) : value == null ? null : value.GetType().Name + ":" + value;
+            var described = new Dictionary<string, string>();
+            foreach (System.Collections.DictionaryEntry value in values)
+                described[(string)value.Key] = Text(value.Value);
+            return described;
         }
 
         /// <summary>
