@@ -336,6 +336,7 @@ namespace UC_Mystic_Light {
 
             canBrightness.Children.Add(Button_BrightnessInfo);
             canBrightness.Children.Add(ImgBrightLow);
+            Slider_Brightness.Maximum = 100;
             canBrightness.Children.Add(Slider_Brightness);
             canBrightness.Children.Add(ImgBrightHigh);
 
