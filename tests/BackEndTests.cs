@@ -209,13 +209,13 @@ namespace AmbientLink.Tests
                 Command("LED", "Ambi_Mode", "rdbAudio");
                 Lamps("SetClear", "");
                 DynamicColour("#7F4000");
-                File.WriteAllLines(world.DescriptionPath, BackEnd.Description.Select(l => l.StartsWith("audio") ? "audio 1 0.75" : l));
+                world.Rewrite(BackEnd.Description.Select(l => l.StartsWith("audio") ? "audio 1 0.75" : l));
                 DynamicColour("#FF8000");
             }
             finally
             {
                 Command("LED", "Ambi_Mode", "ModeOff");
-                File.WriteAllLines(world.DescriptionPath, BackEnd.Description);
+                world.Rewrite(BackEnd.Description);
             }
         }
 

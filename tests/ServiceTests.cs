@@ -22,6 +22,10 @@ namespace AmbientLink.Tests
 
         public Service()
         {
+            // The back end's requests and the test's share this process's connections to the service
+            // (two by default), which as separate programs they would not.
+            ServicePointManager.DefaultConnectionLimit = 16;
+            ServicePointManager.FindServicePoint(new Uri(Url)).ConnectionLimit = 16;
             // The first request under Mono takes longer than the clients' 200 ms: one GET with a
             // long timeout first, as the UI's start does.
             Assert.NotEqual("", UiWeb.WebRequestGet(Url + "command", 10000));
@@ -224,7 +228,7 @@ namespace AmbientLink.Tests
         /// <summary>The fixture's hardware description with the line of id replaced (null: removed); no id: as it was.</summary>
         void Describe(string id, string line)
         {
-            File.WriteAllLines(world.DescriptionPath, BackEnd.Description.Select(l => l.Split(' ')[1] == id ? line : l).Where(l => l != null));
+            world.Rewrite(BackEnd.Description.Select(l => l.Split(' ')[1] == id ? line : l).Where(l => l != null));
         }
 
         void Sdk(string enable)
@@ -277,7 +281,7 @@ namespace AmbientLink.Tests
                         ServiceTests.Post("command", "{\"isstart_discover\":1}");
                         return StandInWorld.Eventually(() => (index = ServiceTests.Index("hueinfos", "br-A")) >= 0, 3000);
                     }, 30000), "br-A not listed: " + ServiceTests.Get("command/hueinfos"));
-                    File.WriteAllLines(world.DescriptionPath, new[] { "board MS-7B17", "hid 1462 7B17", "hue br-A 127.0.0.7 pressed 3" });
+                    world.Rewrite(new[] { "board MS-7B17", "hid 1462 7B17", "hue br-A 127.0.0.7 pressed 3" });
                     ServiceTests.Post("command", "{\"ihue_select\":" + index + ",\"isstart_philips_connect\":true}");
                     Assert.True(StandInWorld.Eventually(() => ServiceTests.Get("command").Contains("\"iphilips_connect_message\":0"), 10000), ServiceTests.Get("command"));
                     // 2: the sky scene.

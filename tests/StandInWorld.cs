@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -26,6 +27,13 @@ namespace AmbientLink.Tests
         }
 
         public void Add(string line) => File.AppendAllText(DescriptionPath, line + Environment.NewLine);
+
+        /// <summary>Replaces the description in one step, so that no device reads it half written.</summary>
+        public void Rewrite(IEnumerable<string> lines)
+        {
+            File.WriteAllLines(DescriptionPath + ".new", lines);
+            File.Replace(DescriptionPath + ".new", DescriptionPath, null);
+        }
 
         public string[] Log => File.Exists(LogPath) ? File.ReadAllLines(LogPath) : new string[0];
 

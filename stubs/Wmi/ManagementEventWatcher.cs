@@ -3,11 +3,12 @@
 //   RegistryValueChangeEvent (Hive 'HKEY_LOCAL_MACHINE', KeyPath, ValueName): the value is read
 //     about every 100 ms; every change from the value seen before (created, changed, removed)
 //     raises an event whose NewEvent has Hive, KeyPath and ValueName. A rewrite of the same value
-//     is not seen. Mono keeps HKLM in files, and one copy of a key per process while any key on it
+//     is not seen. Mono keeps HKLM in files, and one copy of a key per process while a key on it
 //     is open; so that values other processes write reach this process and are not erased by its
 //     next save, each read first takes into every copy this process holds of a key under the
 //     AmbientLink root or LED_Sync the values whose entry in the key's file changed since the
-//     last look (values it wrote and has not saved yet stay), then saves the copy.
+//     last look (unless this process changed them meanwhile). Without a copy the key's file is
+//     read, the key left unopened.
 //   __InstanceCreationEvent ... TargetInstance ISA 'Win32_PnPEntity': the "hid" lines of the
 //     stand-in hardware description are read about every 250 ms (WITHIN is not waited for); every
 //     line that appears raises an event whose NewEvent["TargetInstance"] is that Win32_PnPEntity.
@@ -16,7 +17,6 @@
 // A handler's exception is written to stderr and polling goes on.
 using System;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -162,27 +162,6 @@ namespace System.Management
             return text.Length == 0 ? new List<string>() : new List<string>(text.Split('\n'));
         }
 
-        /// <summary>The value as text with its kind, or null when the key or the value is absent.</summary>
-        static string ReadValue(string keyPath, string valueName)
-        {
-            // Read from this process's copy when there is one: closing a key makes Mono drop the copy
-            // that every open key of that name shares, and a thread using it meanwhile finds no value.
-            System.Collections.Hashtable values = TakeOtherProcessesValues(keyPath);
-            if (values != null)
-                lock (values)
-                    return Text(values[valueName]);
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath))
-            {
-                object value = key == null ? null : key.GetValue(valueName);
-                // Closing this key can make Mono forget the key's values written in this process
-                // and not yet saved (it saves 3 s after a write); the next opener would read the
-                // file without them. Saved now, they are not lost.
-                if (key != null)
-                    key.Flush();
-                return Text(value);
-            }
-        }
-
         static string Text(object value)
         {
             if (value == null)
@@ -196,74 +175,88 @@ namespace System.Management
             return value.GetType().Name + ":" + Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Per copy of a key: the key's file as this process last read it (null: saved since), and the copy's values as text then.</summary>
-        static readonly ConditionalWeakTable<object, Tuple<string, Dictionary<string, string>>> Seen = new ConditionalWeakTable<object, Tuple<string, Dictionary<string, string>>>();
-
         /// <summary>
-        /// Mono keeps one copy of a key's values per process while any RegistryKey on it is open, and
-        /// the code leaves keys open (Registry.GetValue/SetValue never close theirs), so that process
-        /// would not see what another process writes, and its next save would write the stale copy
-        /// over it. So, under Mono's own registry lock, every copy this process holds of a key under
-        /// the AmbientLink root or LED_Sync takes each value whose entry in the key's file changed
-        /// since the last look (or drops it, when the file lost it), unless the copy holds unsaved
-        /// values and this one among them; a copy seen first takes what differs from the file when it
-        /// holds nothing unsaved. Then the copy is saved, as Windows shows a write to other processes
-        /// at once (Mono waits 3 s). Returns the copy of keyPath, null when there is none (or on Windows).
+        /// The value as text with its kind, or null when the key or the value is absent.
+        /// Mono keeps one copy of a key's values per process while a RegistryKey on it is open (and
+        /// Registry.GetValue/SetValue never close theirs), so that process would not see what another
+        /// process writes, and its next save would write the stale copy over it. So, under Mono's own
+        /// registry lock, every copy this process holds of a key under the AmbientLink root or
+        /// LED_Sync first takes each value whose entry in the key's file changed since this process
+        /// last read the file, unless the copy changed that value meanwhile (this process's own
+        /// write, saved or not). The value is read from the key's copy, or from its file when this
+        /// process holds none (opening and closing the key here would make Mono drop the copy that
+        /// other keys of that name share, with what they have not saved).
         /// </summary>
-        static System.Collections.Hashtable TakeOtherProcessesValues(string keyPath)
+        static string ReadValue(string keyPath, string valueName)
         {
             Type handler = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
-            if (handler == null)
-                return null;
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
             var dirs = (System.Collections.Hashtable)handler.GetField("dir_to_handler", all).GetValue(null);
-            string tail = ("localmachine/" + keyPath.Replace('\\', '/')).ToLowerInvariant();
-            System.Collections.Hashtable found = null;
+            string watched = System.IO.Path.GetFullPath(System.IO.Path.Combine((string)handler.GetProperty("MachineStore", all).GetValue(null),
+                "LocalMachine", keyPath.Replace('\\', '/').ToLowerInvariant(), "values.xml"));
             lock (handler)
+            {
+                System.Collections.Hashtable found = null;
                 foreach (System.Collections.DictionaryEntry entry in dirs)
                 {
                     string dir = ((string)entry.Key).Replace('\\', '/').ToLowerInvariant();
                     if (!dir.Contains("/pelravel/ambientlink") && !dir.EndsWith("/pelravel/led_sync"))
                         continue;
                     var values = (System.Collections.Hashtable)handler.GetField("values", all).GetValue(entry.Value);
-                    if (dir.EndsWith(tail))
+                    string file = System.IO.Path.GetFullPath((string)handler.GetField("file", all).GetValue(entry.Value));
+                    if (file == watched)
                         found = values;
-                    string text;
-                    try
-                    {
-                        text = System.IO.File.ReadAllText((string)handler.GetField("file", all).GetValue(entry.Value));
-                    }
-                    catch (System.IO.IOException)
-                    {
-                        continue; // no file yet
-                    }
                     lock (values)
-                    {
-                        Tuple<string, Dictionary<string, string>> seen;
-                        bool dirty = (bool)handler.GetField("dirty", all).GetValue(entry.Value);
-                        if (Seen.TryGetValue(entry.Value, out seen) && seen.Item1 == text && !dirty)
-                            continue;
-                        Dictionary<string, object> stored = StoredValues(text);
-                        if (stored == null)
-                            continue;
-                        Dictionary<string, string> before = seen != null ? seen.Item2 : dirty ? Describe(stored) : Describe(values);
-                        // A value changed in the file is taken, unless this process changed it too and has not saved it.
-                        foreach (KeyValuePair<string, object> value in stored)
-                        {
-                            string was;
-                            before.TryGetValue(value.Key, out was);
-                            if (value.Value != OtherKind && was != Text(value.Value) && (!dirty || was == Text(values[value.Key])))
-                                values[value.Key] = value.Value;
-                        }
-                        foreach (string name in before.Keys)
-                            if (!stored.ContainsKey(name) && (!dirty || before[name] == Text(values[name])))
-                                values.Remove(name);
-                        handler.GetMethod("Flush", all).Invoke(entry.Value, null);
-                        Seen.Remove(entry.Value);
-                        Seen.Add(entry.Value, Tuple.Create(dirty ? null : text, Describe(values)));
-                    }
+                        Look(file, values);
                 }
-            return found;
+                if (found != null)
+                    lock (found)
+                        return Text(found[valueName]);
+                if (!System.IO.File.Exists(watched))
+                    return null;
+                if (!Look(watched, null))
+                    throw new System.Xml.XmlException(watched + " is being written");
+                string value;
+                Seen[watched].Item2.TryGetValue(valueName, out value);
+                return value;
+            }
+        }
+
+        /// <summary>Per key file: its text and values (as text) when this process last read it.</summary>
+        static readonly Dictionary<string, Tuple<string, Dictionary<string, string>>> Seen = new Dictionary<string, Tuple<string, Dictionary<string, string>>>();
+
+        /// <summary>
+        /// Reads the key's file; when it changed since the last read, the copy (if any) takes the
+        /// values changed in it that the copy left as they were. False when there is no file, or it
+        /// is being written.
+        /// </summary>
+        static bool Look(string file, System.Collections.Hashtable copy)
+        {
+            string text;
+            try
+            {
+                text = System.IO.File.ReadAllText(file);
+            }
+            catch (System.IO.IOException)
+            {
+                return false; // no file yet
+            }
+            Tuple<string, Dictionary<string, string>> seen;
+            if (Seen.TryGetValue(file, out seen) && seen.Item1 == text)
+                return true;
+            Dictionary<string, object> stored = StoredValues(text);
+            if (stored == null)
+                return false;
+            if (copy != null && seen != null)
+                foreach (KeyValuePair<string, object> value in stored)
+                {
+                    string was;
+                    seen.Item2.TryGetValue(value.Key, out was);
+                    if (value.Value != OtherKind && was != Text(value.Value) && was == Text(copy[value.Key]))
+                        copy[value.Key] = value.Value;
+                }
+            Seen[file] = Tuple.Create(text, Describe(stored));
+            return true;
         }
 
         /// <summary>The values of a key's file as Mono keeps them (string, int, bytearray, qword; other kinds as OtherKind, not taken); null when not whole.</summary>
