@@ -249,12 +249,12 @@ namespace AmbientLink.Tests
 
         static void Taken(string subKey, string name)
         {
-            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue(subKey, name) == ""), name + " not taken: " + CRegistry.GetKeyValue(subKey, name));
+            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue(subKey, name) == "", StandInWorld.RegistryRoundTripMs), name + " not taken: " + CRegistry.GetKeyValue(subKey, name));
         }
 
         static void Saved(string name, string pattern)
         {
-            Assert.True(StandInWorld.Eventually(() => Regex.IsMatch(CRegistry.GetKeyValue("LED", name), pattern)), name + ": " + CRegistry.GetKeyValue("LED", name));
+            Assert.True(StandInWorld.Eventually(() => Regex.IsMatch(CRegistry.GetKeyValue("LED", name), pattern), StandInWorld.RegistryRoundTripMs), name + ": " + CRegistry.GetKeyValue("LED", name));
         }
     }
 

@@ -35,7 +35,20 @@ namespace AmbientLink.Tests
             File.Replace(DescriptionPath + ".new", DescriptionPath, null);
         }
 
-        public string[] Log => File.Exists(LogPath) ? File.ReadAllLines(LogPath) : new string[0];
+        /// <summary>The hardware log, read without denying the stand-ins' writes (Mono throws on a write the reader does not share).</summary>
+        public string[] Log
+        {
+            get
+            {
+                if (!File.Exists(LogPath))
+                    return new string[0];
+                var lines = new List<string>();
+                using (var reader = new StreamReader(new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                    for (string line; (line = reader.ReadLine()) != null;)
+                        lines.Add(line);
+                return lines.ToArray();
+            }
+        }
 
         public void ClearLog() => File.Delete(LogPath);
 
@@ -49,6 +62,9 @@ namespace AmbientLink.Tests
             Assert.True(found != null, "no log line with: " + string.Join(" & ", parts) + "\n" + string.Join("\n", Log.Reverse().Take(30)));
             return found;
         }
+
+        /// <summary>Long enough for a registry value to cross within this process: Mono saves a dropped key 3 s after its write, and a command and its answer can each wait for one save.</summary>
+        public const int RegistryRoundTripMs = 10000;
 
         public static bool Eventually(Func<bool> condition, int timeoutMs = 5000)
         {
