@@ -89,7 +89,7 @@ namespace AmbientLink.Tests
             Post("command", "{\"dicphilips_select_side\":{\"1\":1}}");
             Walked(3);
             Post("command", "{\"dicphilips_select_side\":{\"2\":0}}");
-            Message(c => c.iphilips_select_index, 0, 5000);
+            Message(c => c.iphilips_select_index, 0, StandInWorld.RegistryRoundTripMs);
             Saved("Ambi_HueInfos", "\"h2\":{[^}]*\"lights_side\":\\[0,1,0\\]");
         }
 
@@ -100,7 +100,7 @@ namespace AmbientLink.Tests
             {
                 Connect(1, "h2");
                 // "Please press the physical button", then the back end retries once a second.
-                Message(c => c.iphilips_connect_message, 3, 5000);
+                Message(c => c.iphilips_connect_message, 3, StandInWorld.RegistryRoundTripMs);
                 Describe("h2", null);
                 Message(c => c.iphilips_connect_message, 5, 5000);
             }
@@ -207,7 +207,7 @@ namespace AmbientLink.Tests
             string[] names = kind == 1 ? new[] { "hueinfos", "ihue_select", "isstart_philips_connect" } : new[] { "nanoleafinfos", "inanoleaf_select", "isstart_nanoleaf_connect" };
             Post("command", "{\"isstart_discover\":" + kind + "}");
             int index = -1;
-            Assert.True(StandInWorld.Eventually(() => (index = Index(names[0], id)) >= 0), id + " not listed: " + Get("command/" + names[0]));
+            Assert.True(StandInWorld.Eventually(() => (index = Index(names[0], id)) >= 0, StandInWorld.RegistryRoundTripMs), id + " not listed: " + Get("command/" + names[0]));
             Post("command", "{\"" + names[1] + "\":" + index + "}");
             Post("command", "{\"" + names[2] + "\":true}");
         }
@@ -221,7 +221,7 @@ namespace AmbientLink.Tests
         /// <summary>Step n of the walk: the service shows light n, and h2's light n flashes.</summary>
         void Walked(int n)
         {
-            Message(c => c.iphilips_select_index, n, 5000);
+            Message(c => c.iphilips_select_index, n, StandInWorld.RegistryRoundTripMs);
             world.WaitFor("Hue h2 SetFlash([" + n + "],#FF8000,10,0,1,5)");
         }
 

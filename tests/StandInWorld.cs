@@ -52,8 +52,8 @@ namespace AmbientLink.Tests
 
         public void ClearLog() => File.Delete(LogPath);
 
-        /// <summary>Waits up to the timeout for a log line containing every given part.</summary>
-        public string WaitFor(params string[] parts) => WaitFor(5000, parts);
+        /// <summary>Waits up to the timeout (by default a registry round trip: the inputs cross the registry) for a log line containing every given part.</summary>
+        public string WaitFor(params string[] parts) => WaitFor(RegistryRoundTripMs, parts);
 
         public string WaitFor(int timeoutMs, params string[] parts)
         {
