@@ -80,8 +80,11 @@ namespace StandIn
 
         public static void Log(string line)
         {
+            // Shared for reading and writing: Mono keeps the sharing of the first handle still open, so a
+            // reader's handle outliving a write would deny the next one.
             lock (LogLock)
-                File.AppendAllText(LogPath, line + Environment.NewLine);
+                using (var log = new StreamWriter(new FileStream(LogPath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete)))
+                    log.Write(line + Environment.NewLine);
         }
 
         public static void Log(string device, string call, params object[] args)
