@@ -144,7 +144,7 @@ namespace AmbientLink.Tests
         {
             byte[] shortFrame = MakeFrame(9, 9, 9, 0x0A0A0A, 0x0A0A0A, 0x0A0A0A, 0x0A0A0A, 0x0A0A0A);
             BackEnd.Set(Data, "DynamicEffectData", shortFrame.Take(shortFrame.Length - 3).ToArray());
-            Assert.True(StandInWorld.Eventually(() => (BackEnd.Raw(Data, "DynamicEffectData") as byte[])?.Length == 0, StandInWorld.RegistryRoundTripMs), "frame not taken");
+            Assert.True(StandInWorld.Eventually(() => (BackEnd.Raw(Data, "DynamicEffectData") as byte[])?.Length == 0), "frame not taken");
             Frame(1, 2, 4, 0x300000);
             world.WaitFor("Nanoleaf n1 setDynamicLight([1 2 3 4],[#300000 #300000 #300000 #300000],2)");
             Assert.DoesNotContain(world.Log, l => l.Contains("#0A0A0A") || l.Contains("#090909"));
@@ -261,10 +261,10 @@ namespace AmbientLink.Tests
         {
             // Position 1 of each saved list is the one that has gone from the network.
             Command("LED", "Ambi_HueRemove", "1");
-            Assert.True(StandInWorld.Eventually(() => !CRegistry.GetKeyValue("LED", "Ambi_HueInfos").Contains("\"h3\""), StandInWorld.RegistryRoundTripMs), "h3 still saved");
+            Assert.True(StandInWorld.Eventually(() => !CRegistry.GetKeyValue("LED", "Ambi_HueInfos").Contains("\"h3\"")), "h3 still saved");
             Saved("Ambi_HueInfos", "\"h1\":");
             Command("LED", "Ambi_NanoleafRemove", "1");
-            Assert.True(StandInWorld.Eventually(() => !CRegistry.GetKeyValue("LED", "Ambi_NanoleafInfos").Contains("\"n3\""), StandInWorld.RegistryRoundTripMs), "n3 still saved");
+            Assert.True(StandInWorld.Eventually(() => !CRegistry.GetKeyValue("LED", "Ambi_NanoleafInfos").Contains("\"n3\"")), "n3 still saved");
             Saved("Ambi_NanoleafInfos", "\"n1\":");
         }
 
@@ -280,7 +280,7 @@ namespace AmbientLink.Tests
         static void Command(string subKey, string name, string value)
         {
             BackEnd.Set(subKey, name, value);
-            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue(subKey, name) == "", StandInWorld.RegistryRoundTripMs), name + " = " + value + " not taken: " + CRegistry.GetKeyValue(subKey, name));
+            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue(subKey, name) == ""), name + " = " + value + " not taken: " + CRegistry.GetKeyValue(subKey, name));
         }
 
         /// <summary>A game event of profile 0: board colour 1,2,3 with SSE index 1, lamp colours as given.</summary>
@@ -323,12 +323,12 @@ namespace AmbientLink.Tests
         static void Board(AllDevice.Enum_Styles style, int r, int g, int b)
         {
             string expected = "{\"Style\":" + (int)style + ",\"DeviceNumber\":0,\"R\":" + r + ",\"G\":" + g + ",\"B\":" + b + ",";
-            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue("", "Value").StartsWith(expected), StandInWorld.RegistryRoundTripMs), "board: " + CRegistry.GetKeyValue("", "Value"));
+            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue("", "Value").StartsWith(expected)), "board: " + CRegistry.GetKeyValue("", "Value"));
         }
 
         static void Saved(string name, string part)
         {
-            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue("LED", name).Contains(part), StandInWorld.RegistryRoundTripMs), name + ": " + CRegistry.GetKeyValue("LED", name));
+            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue("LED", name).Contains(part)), name + ": " + CRegistry.GetKeyValue("LED", name));
         }
     }
 

@@ -207,7 +207,7 @@ namespace AmbientLink.Tests
             string[] names = kind == 1 ? new[] { "hueinfos", "ihue_select", "isstart_philips_connect" } : new[] { "nanoleafinfos", "inanoleaf_select", "isstart_nanoleaf_connect" };
             Post("command", "{\"isstart_discover\":" + kind + "}");
             int index = -1;
-            Assert.True(StandInWorld.Eventually(() => (index = Index(names[0], id)) >= 0, StandInWorld.RegistryRoundTripMs), id + " not listed: " + Get("command/" + names[0]));
+            Assert.True(StandInWorld.Eventually(() => (index = Index(names[0], id)) >= 0), id + " not listed: " + Get("command/" + names[0]));
             Post("command", "{\"" + names[1] + "\":" + index + "}");
             Post("command", "{\"" + names[2] + "\":true}");
         }
@@ -249,12 +249,12 @@ namespace AmbientLink.Tests
 
         static void Taken(string subKey, string name)
         {
-            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue(subKey, name) == "", StandInWorld.RegistryRoundTripMs), name + " not taken: " + CRegistry.GetKeyValue(subKey, name));
+            Assert.True(StandInWorld.Eventually(() => CRegistry.GetKeyValue(subKey, name) == ""), name + " not taken: " + CRegistry.GetKeyValue(subKey, name));
         }
 
         static void Saved(string name, string pattern)
         {
-            Assert.True(StandInWorld.Eventually(() => Regex.IsMatch(CRegistry.GetKeyValue("LED", name), pattern), StandInWorld.RegistryRoundTripMs), name + ": " + CRegistry.GetKeyValue("LED", name));
+            Assert.True(StandInWorld.Eventually(() => Regex.IsMatch(CRegistry.GetKeyValue("LED", name), pattern)), name + ": " + CRegistry.GetKeyValue("LED", name));
         }
     }
 

@@ -66,7 +66,7 @@ namespace AmbientLink.Tests
         /// <summary>Long enough for a registry value to cross within this process: Mono saves a dropped key 3 s after its write, and a command and its answer can each wait for one save.</summary>
         public const int RegistryRoundTripMs = 10000;
 
-        public static bool Eventually(Func<bool> condition, int timeoutMs = 5000)
+        public static bool Eventually(Func<bool> condition, int timeoutMs = RegistryRoundTripMs)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!condition())
