@@ -90,6 +90,8 @@ namespace MysticLight_AllDevice
             ManagementBaseObject device = (ManagementBaseObject)e.NewEvent["TargetInstance"];
 
             // Check whether the device is a USB device.
+            if (device["ClassGuid"] == null)
+                return;
             Guid ClassGuid = new Guid((string)device["ClassGuid"]);
             if (ClassGuidUSB == ClassGuid)
             {
