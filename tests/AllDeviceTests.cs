@@ -132,6 +132,20 @@ namespace AmbientLink.Tests
         }
 
         [Fact]
+        public void PerKeySyncPastThe55thKeyStaysASyncUpdate()
+        {
+            using (var world = new StandInWorld("hid 0D22 0B80"))
+            {
+                var keyboard = new MysticLight_AllDevice.Device.Keyboard.GK80.GK7080();
+                Assert.True(keyboard.Init(MysticLight_AllDevice.Device.Keyboard.GK80.GK7080.PID_GK80));
+                world.ClearLog();
+                keyboard.Set_Keyboard_SyncColor_Free(new byte[60, 4]);
+                Assert.Contains(world.Log, l => l.Contains("SetFeature(01 EA 18 78 0B"));
+                Assert.DoesNotContain(world.Log, l => l.Contains(" 78 06 "));
+            }
+        }
+
+        [Fact]
         public void HotKeyModeKeepsStylesOffTheKeyboards()
         {
             using (var world = new StandInWorld(BoardKeyboardsMouseMonitor))

@@ -823,9 +823,8 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
                 currentProfile = CurrentProfile;
             }
 
-            // This uses the same 55-row split as Set_Keyboard_Color_Free. Rows past the 55th are
-            // sent through Set_Keyboard_Color_Free, with the 0x06 command and a profile byte,
-            // rather than the 0x0B command.
+            // This uses the same 55-row split as Set_Keyboard_Color_Free. Rows past the 55th
+            // recurse through this method, so every part goes out with the 0x0B command.
             if (keyCount > 55)
             {
                 byte[,] tempkeyNumberAndRGB_1 = new byte[55, 0x04];
@@ -833,7 +832,7 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
                 Array.Copy(keyNumberAndRGB, tempkeyNumberAndRGB_1, 55 * 0x04);
                 Array.Copy(keyNumberAndRGB, (int)(55 * 0x04), tempkeyNumberAndRGB_2, 0x00, (int)((keyCount - 55) * 0x04));
                 result &= _Set_Keyboard_SyncColor_Free(tempkeyNumberAndRGB_1, currentProfile, false);
-                result &= Set_Keyboard_Color_Free(tempkeyNumberAndRGB_2, currentProfile, show);
+                result &= Set_Keyboard_SyncColor_Free(tempkeyNumberAndRGB_2, currentProfile, show);
             }
             else
             {
