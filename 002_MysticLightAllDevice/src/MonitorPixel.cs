@@ -105,10 +105,20 @@ namespace MysticLight_AllDevice
                 _size = new Size(map.Width, map.Height);
                 g = Graphics.FromImage(map);
 
-                g.CopyFromScreen(0, 0, 0, 0, _size);
-                AnalysisPixel(map);
-                g.Dispose();
-                map.Dispose();
+                try
+                {
+                    g.CopyFromScreen(0, 0, 0, 0, _size);
+                    AnalysisPixel(map);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // The screen cannot be captured (e.g. locked or secure desktop); skip this pass.
+                }
+                finally
+                {
+                    g.Dispose();
+                    map.Dispose();
+                }
 
                 Thread.Sleep(Delay_Illumination);
             }
