@@ -232,7 +232,7 @@ namespace MysticLight_Test
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            if (_UC_XXXX_XXXX.InitFeatures() > 0)
+            if (_UC_XXXX_XXXX.InitFeatures() > 0 && !Canvas_MainContent.Children.Contains(_UC_XXXX_XXXX))
             {
                 Canvas_MainContent.Children.Add(_UC_XXXX_XXXX);
             }
