@@ -643,7 +643,7 @@ namespace UC_Mystic_Light
                             for (int j = 1; j <= CLEDParser.List_PartItem[iList[i]].DeviceName.Count; j++)
                             {
                                 CLEDParser.List_PartItem[iList[i] + j].LEDEffect = false;
-                                List_SwitchIndex = List_SwitchIndex + CLEDParser.List_PartItem[iList[i]].Index.ToString() + ",";
+                                List_SwitchIndex = List_SwitchIndex + CLEDParser.List_PartItem[iList[i] + j].Index.ToString() + ",";
                             }
                         }
                     }
