@@ -302,11 +302,13 @@ namespace UC_Mystic_Light
                 // Remove repeat data
                 if (List_Support_Index.Count > 0)
                 {
-                    // This keeps the first occurrence of each ADL index, in order. Only
-                    // List_Support_Index is deduplicated; the fan, clock, memory and settings
-                    // lists keep one entry per match.
+                    // This keeps the first occurrence of each ADL index, in order. The fan, clock
+                    // and memory entries of each repeat are removed with it; the settings list
+                    // keeps one entry per match.
                     List<int> NewList = new List<int>();
                     bool FindState;
+                    int Offset = List_ClockSetting.Count - List_Support_Index.Count;
+                    int Removed = 0;
                     for (int i = 0; i < List_Support_Index.Count; i++)
                     {
                         FindState = false;
@@ -322,6 +324,13 @@ namespace UC_Mystic_Light
                         if (FindState == false)
                         {
                             NewList.Add(List_Support_Index[i]);
+                        }
+                        else
+                        {
+                            List_FanSetting.RemoveAt(i + Offset - Removed);
+                            List_ClockSetting.RemoveAt(i + Offset - Removed);
+                            List_MemoryClockSetting.RemoveAt(i + Offset - Removed);
+                            Removed++;
                         }
                     }
 
