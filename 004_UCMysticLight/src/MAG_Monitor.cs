@@ -111,6 +111,7 @@ namespace UC_Mystic_Light
                 OneDevice.Handle = MsiHid.HID_Basic.openMyDevice_Read(VID_MSI_MLC, PID_MSI_MLC, 0, 0, (ushort)(i + 1));
                 if (OneDevice.Handle != IntPtr.Zero)
                 {
+                    status = 1;
                     OutputData[0] = 0x01;
                     OutputData[1] = 0xB4;
                     // Status begins at 1 and is ANDed with each call result, so it stays 1 only
@@ -124,8 +125,8 @@ namespace UC_Mystic_Light
 
                     if (status == 1 && ModelIndex >= 0x32 && ModelIndex <= 0x36)
                     {
+                        Devices_Array[DeviceCount] = OneDevice;
                         DeviceCount += 1;
-                        Devices_Array[i] = OneDevice;
                         Result = true;
                     }
                 }
