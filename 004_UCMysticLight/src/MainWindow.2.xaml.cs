@@ -284,14 +284,21 @@ namespace UC_Mystic_Light {
                 if (Command != "")
                 {
                     CommandSDK command = JavaScriptDeserialize<CommandSDK>(Command);
-                    // A value of 0 only clears the box. Any other value leaves the box in its
-                    // current state rather than checking it.
+                    // A value of 0 clears the box. Any other value checks it.
                     if (command.imode_select == 0){
                         this.CheckBox_AmbiModeSwitch.IsChecked = false;
+                    }
+                    else
+                    {
+                        this.CheckBox_AmbiModeSwitch.IsChecked = true;
                     }
                     if (command.imode_music == 0)
                     {
                         this.CheckBox_SoundModeSwitch.IsChecked = false;
+                    }
+                    else
+                    {
+                        this.CheckBox_SoundModeSwitch.IsChecked = true;
                     }
                     this.Slider_Brightness.Value = Convert.ToDouble(command.ibrightness);
                 }               
