@@ -666,6 +666,10 @@ namespace UC_Mystic_Light
             string temp = "";
             for (int i = 0; i < StackButtonArray.Length; i++)
             {
+                if (i >= StackButtonNameArray.Count)
+                {
+                    StackButtonNameArray.Add("");
+                }
                 if (StackButtonNameArray[i] != "")
                 {
                     // Names need at least two '|' separators. For "A|B|C", temp is "B|C" and the
@@ -969,11 +973,11 @@ namespace UC_Mystic_Light
             StyleButtonArray = new UserControl_StyleBTN[StyleButtonArraySize];
             int point_x = CurrentStylePage * 7;
             int index_x = 0;
-            // point_x indexes all events, while the bound uses only the non-device count. A device
-            // event in range leaves its slot null and is not shown.
+            // point_x indexes all events. A device event in range leaves its slot null and is not
+            // shown.
             while (point_x < (CurrentStylePage * 7 + 7))
             {
-                if (point_x < tempCount)
+                if (point_x < MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].event_count)
                 {
                     KeyValuePair<string, LightEventEx> keyValue = MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].events.ElementAt(point_x);
                     if (keyValue.Value.eventtype.device == false)
