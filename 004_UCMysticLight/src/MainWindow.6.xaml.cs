@@ -310,12 +310,12 @@ namespace UC_Mystic_Light
                 // the part's Filter_Style list.
                 if (!this.AllSync.IsChecked.Value)
                 {
-                    if (MLModule.CLEDParser.List_PartItem[this.CurrentPartIndex].Filter_Device == 2)
+                    if (this.CurrentPartIndex >= 0 && MLModule.CLEDParser.List_PartItem[this.CurrentPartIndex].Filter_Device == 2)
                         this.ColorPaletteEnable(false);
                     else
                     {
                         bool colorPalette_Enable = true;
-                        for (int i = 0; i < MLModule.CLEDParser.List_PartItem[this.CurrentPartIndex].Filter_Style.Count; ++i)
+                        for (int i = 0; this.CurrentPartIndex >= 0 && i < MLModule.CLEDParser.List_PartItem[this.CurrentPartIndex].Filter_Style.Count; ++i)
                         {
                             if (MLModule.CLEDParser.List_PartItem[this.CurrentPartIndex].Filter_Style[i] == MLModule.CLEDParser.List_PartItem[this.CurrentPartIndex].StyleID[this.CurrentStyleIndex])
                             {
@@ -491,7 +491,7 @@ namespace UC_Mystic_Light
             int j = 0;
             for (int i = StartIndex; i < (CurrentStylePage * 7) + 7; ++i)
             {
-                if (i >= TempList_Count)
+                if (i >= MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].event_count)
                     continue;
 
                 KeyValuePair<string, LightEventEx> dictItem = MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].events.ElementAt(i);
