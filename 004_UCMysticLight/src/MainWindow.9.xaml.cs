@@ -259,7 +259,8 @@ namespace UC_Mystic_Light
 			{
 				Application.Current.Dispatcher.BeginInvoke(new Action(() =>
 				{
-					StackButtonArray[0].SyncCheck.IsChecked = false;
+					if (StackButtonArray[0] != null)
+						StackButtonArray[0].SyncCheck.IsChecked = false;
 
 					if (Panel_AmbiMode != null)
 					{
