@@ -51,6 +51,7 @@ namespace UC_Mystic_Light
                     if (IsNameExists)
                     {
                         MessageBox.Show(TryFindResource("StringSentenceFileAlready") as string);
+                        ProfileName.Text = tempCurrentProfileName;
                         return;
                     }
 
