@@ -112,7 +112,7 @@ namespace UC_Mystic_Light
                                                 Cv_Info_Conn_List.Children.Add(device);
                                                 Button_Apply.IsEnabled = true;
                                             }
-                                            else (Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice).Margin = new Thickness(0, i * 50, 0, 0);
+                                            else Cv_Info_Conn_List.Children.OfType<UserControl_AmbiDevice>().First(d => d.Id == infos.ElementAt(i).Value.id).Margin = new Thickness(0, i * 50, 0, 0);
                                         }
 
                                         // selected_index belongs to this RefreshDevice call, so
@@ -124,7 +124,7 @@ namespace UC_Mystic_Light
                                             {
                                                 if (infos.ElementAt(i).Value.connection)
                                                 {
-                                                    (Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice).bt_Conn_Item.IsChecked = true;
+                                                    Cv_Info_Conn_List.Children.OfType<UserControl_AmbiDevice>().First(d => d.Id == infos.ElementAt(i).Value.id).bt_Conn_Item.IsChecked = true;
                                                     selected_index = i;
                                                     break;
                                                 }
@@ -189,7 +189,7 @@ namespace UC_Mystic_Light
                                                 Cv_Info_Conn_List.Children.Add(device);
                                                 Button_Apply.IsEnabled = true;
                                             }
-                                            else (Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice).Margin = new Thickness(0, i * 50, 0, 0);
+                                            else Cv_Info_Conn_List.Children.OfType<UserControl_AmbiDevice>().First(d => d.Id == infos.ElementAt(i).Value.id).Margin = new Thickness(0, i * 50, 0, 0);
                                         }
 
                                         if (selected_index < 0)
@@ -198,7 +198,7 @@ namespace UC_Mystic_Light
                                             {
                                                 if (infos.ElementAt(i).Value.connection)
                                                 {
-                                                    (Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice).bt_Conn_Item.IsChecked = true;
+                                                    Cv_Info_Conn_List.Children.OfType<UserControl_AmbiDevice>().First(d => d.Id == infos.ElementAt(i).Value.id).bt_Conn_Item.IsChecked = true;
                                                     selected_index = i;
                                                     break;
                                                 }
@@ -222,10 +222,8 @@ namespace UC_Mystic_Light
         private void btn_delete_Click(object sender, RoutedEventArgs e)
         {
             Button button = sender as Button;
-            // The button Tag is used as the row's position in Cv_Info_Conn_List.
-            int tag = Convert.ToInt32(button.Tag);
-
-            UserControl_AmbiDevice device = Cv_Info_Conn_List.Children[tag] as UserControl_AmbiDevice;
+            // The row is found by the delete button that was clicked.
+            UserControl_AmbiDevice device = Cv_Info_Conn_List.Children.OfType<UserControl_AmbiDevice>().First(d => d.btn_delete == button);
             int index = device.index;
             // The remove command carries the service-side index stored in the row, not the row's
             // current position.
@@ -249,6 +247,10 @@ namespace UC_Mystic_Light
                 }
             }
 
+            // The service's list closes up behind the removed entry, so later rows move up one.
+            foreach (UserControl_AmbiDevice item in Cv_Info_Conn_List.Children)
+                if (item.index > index) item.index--;
+
             // Restacks the remaining rows 50 px apart; after row 1 of 3 is removed, the former row
             // 2 moves to top 50 and the height becomes 150.
             for (int i = 0; i < Cv_Info_Conn_List.Children.Count; i++)
@@ -267,11 +269,13 @@ namespace UC_Mystic_Light
         {
             bCancel = true;
             int selected_index = -1;
+            UserControl_AmbiDevice selected_device = null;
             // The loop does not break, so if several rows are checked the last one wins.
             for (int i = 0; i < Cv_Info_Conn_List.Children.Count; i++)
                 if ((Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice).bt_Conn_Item.IsChecked == true)
                 {
                     selected_index = (Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice).index;
+                    selected_device = Cv_Info_Conn_List.Children[i] as UserControl_AmbiDevice;
                 }
             // Both names are cleared, so an Apply with nothing checked leaves them empty.
             Hue_Device_Name = "";
@@ -281,15 +285,15 @@ namespace UC_Mystic_Light
                 switch (DeviceType)
                 {
                     case 1:
-                        // The stored row index is used both as the child position here and as the
-                        // index sent to the service.
-                        Hue_Device_Name = (Cv_Info_Conn_List.Children[selected_index] as UserControl_AmbiDevice).tk_Conn.Text;
+                        // The stored row index is the index sent to the service; the name comes
+                        // from the checked row.
+                        Hue_Device_Name = selected_device.tk_Conn.Text;
                         // The select command is posted before HueConnect runs.
                         WebClient.WebRequestPost("http://localhost:1462/sdk/command", "{\"ihue_select\":" + selected_index.ToString() + "}");
                         MainData.main_window.Panel_AmbiConnect.HueConnect();
                         break;
                     case 2:
-                        Nanoleaf_Device_Name = (Cv_Info_Conn_List.Children[selected_index] as UserControl_AmbiDevice).tk_Conn.Text;
+                        Nanoleaf_Device_Name = selected_device.tk_Conn.Text;
                         WebClient.WebRequestPost("http://localhost:1462/sdk/command", "{\"inanoleaf_select\":" + selected_index.ToString() + "}");
                         MainData.main_window.Panel_AmbiConnect.NanoConnect();
                         break;
