@@ -128,6 +128,7 @@ namespace UC_Mystic_Light.UC_TabPages
             if (sCommand != "")
             {
                 CommandSDK cmd = MainData.main_window.JavaScriptDeserialize<CommandSDK>(sCommand);
+                degree = cmd.inanoleaf_rotation;
 
                 // 360 - rotation is the same formula the clockwise handler uses, so the image
                 // matches the angle stored by the service.
