@@ -24,7 +24,7 @@ namespace MysticLight_Test
     /// </summary>
     public partial class MainWindow : Window
     {
-        private UC_Mystic_Light.MainEntry _UC_XXXX_XXXX;
+        private UC_Mystic_Light.MainEntry _UC_MainEntry;
         private CExecuteCommand _ExecuteCommand = new CExecuteCommand();
         private CGIFParse GIFParse;
 
@@ -45,17 +45,17 @@ namespace MysticLight_Test
             // Must exist before the panel can ask for a loading prompt.
             GIFParse = new CGIFParse();
 
-            _UC_XXXX_XXXX = new UC_Mystic_Light.MainEntry();
+            _UC_MainEntry = new UC_Mystic_Light.MainEntry();
 
             // Empty unless the startup hint file held a page.
-            _UC_XXXX_XXXX.ShowPage = App.ShowPage;
+            _UC_MainEntry.ShowPage = App.ShowPage;
 
-            _UC_XXXX_XXXX.Init_DC_MessageBox(ShowMessageBox_Extern, CloseMessageBox, _ExecuteCommand.Command);
+            _UC_MainEntry.Init_DC_MessageBox(ShowMessageBox_Extern, CloseMessageBox, _ExecuteCommand.Command);
 
             // A result of 0 or less ends the process without showing the panel.
-            if ( _UC_XXXX_XXXX.InitFeatures() > 0)
+            if ( _UC_MainEntry.InitFeatures() > 0)
             {
-                Canvas_MainContent.Children.Add(_UC_XXXX_XXXX);
+                Canvas_MainContent.Children.Add(_UC_MainEntry);
             }
             else
             {
@@ -69,7 +69,7 @@ namespace MysticLight_Test
         /// </summary>
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            _UC_XXXX_XXXX.ReleaseDLL();
+            _UC_MainEntry.ReleaseDLL();
         }
 
         #region Event Interface
@@ -130,7 +130,7 @@ namespace MysticLight_Test
             switch (Cur_UC_Name)
             {
                 case "UC_XXXX_XXXX":
-                    _UC_XXXX_XXXX.Callback_DC_MessageBox(Result);
+                    _UC_MainEntry.Callback_DC_MessageBox(Result);
                     break;
 
             }
@@ -232,17 +232,17 @@ namespace MysticLight_Test
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            if (_UC_XXXX_XXXX.InitFeatures() > 0 && !Canvas_MainContent.Children.Contains(_UC_XXXX_XXXX))
+            if (_UC_MainEntry.InitFeatures() > 0 && !Canvas_MainContent.Children.Contains(_UC_MainEntry))
             {
-                Canvas_MainContent.Children.Add(_UC_XXXX_XXXX);
+                Canvas_MainContent.Children.Add(_UC_MainEntry);
             }
         }
 
         private void Button_Close_Click(object sender, RoutedEventArgs e)
         {
-            if( _UC_XXXX_XXXX != null)
+            if( _UC_MainEntry != null)
             {
-                _UC_XXXX_XXXX.ReleaseDLL();
+                _UC_MainEntry.ReleaseDLL();
             }
 
             Environment.Exit(0);
