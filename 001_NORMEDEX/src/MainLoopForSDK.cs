@@ -259,20 +259,20 @@ namespace NORMEDEX
             // One watcher per transfer value. RegistryValueChangeEvent fires on every write to the
             // value, including the handlers' own resets to empty, so every handler has to ignore
             // an empty value.
-            WqlEventQuery CPUTempEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='EventEffectData'");
-            EventEffectDataWatcher = new ManagementEventWatcher(CPUTempEventQuery);
+            WqlEventQuery EventEffectDataEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='EventEffectData'");
+            EventEffectDataWatcher = new ManagementEventWatcher(EventEffectDataEventQuery);
             EventEffectDataWatcher.EventArrived += new EventArrivedEventHandler(EventEffectDataWatcher_EventArrived);
             EventEffectDataWatcher.Start();
-            WqlEventQuery HwMonRefreshEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='KeyboardEffectData'");
-            KeyboardEffectDataWatcher = new ManagementEventWatcher(HwMonRefreshEventQuery);
+            WqlEventQuery KeyboardEffectDataEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='KeyboardEffectData'");
+            KeyboardEffectDataWatcher = new ManagementEventWatcher(KeyboardEffectDataEventQuery);
             KeyboardEffectDataWatcher.EventArrived += new EventArrivedEventHandler(KeyboardEffectDataWatcher_EventArrived);
             KeyboardEffectDataWatcher.Start();
-            WqlEventQuery NvidiaRefreshEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='StateBarEffectData'");
-            StateBarEffectDataWatcher = new ManagementEventWatcher(NvidiaRefreshEventQuery);
+            WqlEventQuery StateBarEffectDataEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='StateBarEffectData'");
+            StateBarEffectDataWatcher = new ManagementEventWatcher(StateBarEffectDataEventQuery);
             StateBarEffectDataWatcher.EventArrived += new EventArrivedEventHandler(StateBarEffectDataWatcher_EventArrived);
             StateBarEffectDataWatcher.Start();
-            WqlEventQuery HDAudioDataEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='DynamicEffectData'");
-            DynamicColorDataWatcher = new ManagementEventWatcher(HDAudioDataEventQuery);
+            WqlEventQuery DynamicEffectDataEventQuery = new WqlEventQuery(@"SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_LOCAL_MACHINE' AND KeyPath='SOFTWARE\\" + OS64 + @"PELRAVEL\\" + project_path + @"SDKv2\\DataTransformation' AND ValueName='DynamicEffectData'");
+            DynamicColorDataWatcher = new ManagementEventWatcher(DynamicEffectDataEventQuery);
             DynamicColorDataWatcher.EventArrived += new EventArrivedEventHandler(DynamicColorDataWatcher_EventArrived);
             DynamicColorDataWatcher.Start();
         }
