@@ -357,7 +357,7 @@ namespace NORMEDEX
                                     // setDynamicLight, which is black at start and after a 0x01
                                     // event. The keyboard is left out so per-key colours are not
                                     // overwritten.
-                                    LightDevice.Set_Style_StaticWithOutKeyboard(0, DynamicDefaultColor.r, DynamicDefaultColor.g, DynamicDefaultColor.b);
+                                    LightDevice.Set_Style_StaticWithOutKeyboard((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, DynamicDefaultColor.r, DynamicDefaultColor.g, DynamicDefaultColor.b);
                                 }
                                 catch (Exception ex)
                                 {
@@ -373,7 +373,7 @@ namespace NORMEDEX
                             // stream was switched off by an empty keycolors list.
                             if (LightDevice.IsHotKeyWorking == false)
                             {
-                                LightDevice.Set_LED_Static_Keyboard_Thread(0, 0, 0, 0);
+                                LightDevice.Set_LED_Static_Keyboard_Thread((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, 0, 0, 0);
                             }
                         }
                         catch (Exception ex)
@@ -569,7 +569,7 @@ namespace NORMEDEX
                                             g = Convert.ToByte(_vfxinfo.colors[iProfileIndex][0].g / 50.0 * (100 - _vfxinfo.percentage));
                                             b = Convert.ToByte(_vfxinfo.colors[iProfileIndex][0].b / 50.0 * (100 - _vfxinfo.percentage));
                                         }
-                                        LightDevice.Set_Style_Static(0, r, g, b);
+                                        LightDevice.Set_Style_Static((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, r, g, b);
                                     }
                                 }
                                 catch
@@ -632,7 +632,7 @@ namespace NORMEDEX
                                     });
                                     if (_vfxinfo.colors[iProfileIndex].Count > 0)
                                     {
-                                        LightDevice.Set_Style_Breath(0, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
+                                        LightDevice.Set_Style_Breath((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
                                     }
                                 }
                                 catch
@@ -653,7 +653,7 @@ namespace NORMEDEX
                                     });
                                     if (_vfxinfo.colors[iProfileIndex].Count > 0)
                                     {
-                                        LightDevice.Set_Style_Breath(0, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
+                                        LightDevice.Set_Style_Breath((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
                                     }
                                 }
                                 catch
@@ -674,7 +674,7 @@ namespace NORMEDEX
                                     });
                                     if (_vfxinfo.colors[iProfileIndex].Count > 0)
                                     {
-                                        LightDevice.Set_Style_Breath(0, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
+                                        LightDevice.Set_Style_Breath((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
                                     }
                                 }
                                 catch
@@ -873,7 +873,7 @@ namespace NORMEDEX
                                         // outside 0–255 makes Convert.ToByte throw, and that
                                         // exception reaches the catch below because this call is
                                         // not inside the task.
-                                        LightDevice.Set_Style_Circle(0, Convert.ToByte(_vfxinfo.percentage), _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
+                                        LightDevice.Set_Style_Circle((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, Convert.ToByte(_vfxinfo.percentage), _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
                                     }
                                 }
                                 catch
@@ -1278,7 +1278,7 @@ namespace NORMEDEX
                                     });
                                     if (_vfxinfo.colors[iProfileIndex].Count > 0)
                                     {
-                                        LightDevice.Set_Style_Breath(0, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
+                                        LightDevice.Set_Style_Breath((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, _vfxinfo.colors[iProfileIndex][0].r, _vfxinfo.colors[iProfileIndex][0].g, _vfxinfo.colors[iProfileIndex][0].b);
                                     }
                                 }
                                 catch
@@ -1417,7 +1417,7 @@ namespace NORMEDEX
                             {
                                 try
                                 {
-                                    LightDevice.Set_Style_StaticWithOutKeyboard(0, data[5], data[6], data[7]);
+                                    LightDevice.Set_Style_StaticWithOutKeyboard((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, data[5], data[6], data[7]);
                                 }
                                 catch (Exception)
                                 {
@@ -1486,7 +1486,7 @@ namespace NORMEDEX
                                     {
                                         LightDevice.IsHotKeyWorking = true;
                                     }
-                                    LightDevice.Set_Color_PerKeyRGB(0, hotkey.keycolors);
+                                    LightDevice.Set_Color_PerKeyRGB((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, hotkey.keycolors);
                                 }
                                 catch
                                 {
@@ -1536,7 +1536,7 @@ namespace NORMEDEX
                                     }
                                     // Decoded inside the task, so invalid base64 is swallowed by
                                     // the inner catch.
-                                    LightDevice.Set_Color_HpBarRGB(0, Convert.FromBase64String(optixMonitorLed.data));
+                                    LightDevice.Set_Color_HpBarRGB((int)MysticLight_AllDevice.Device.AllDevice.Enum_SupportDevices.All_Device, Convert.FromBase64String(optixMonitorLed.data));
                                 }
                                 catch
                                 {
@@ -1583,8 +1583,7 @@ namespace NORMEDEX
         public T JavaScriptDeserialize<T>(string jsonString)
         {
             System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
-            T jsonObject = serializer.Deserialize<T>(jsonString);
-            return jsonObject;
+            return serializer.Deserialize<T>(jsonString);
         }
 
         /// <summary>
@@ -1685,7 +1684,7 @@ namespace NORMEDEX
                     // level. At 50, integer division gives r = 127 and g = 64. Blue stays off.
                     byte r = (byte)(255 * iMusicVolume / 100);
                     byte g = (byte)(128 * iMusicVolume / 100);
-                    byte b = (byte)(0);
+                    byte b = 0;
                     // Built in the layout setDynamicLight checks. Byte 2 is 2, the same value
                     // passed as the second argument. Bytes 5–7 are the colour, byte 8 is the count
                     // 13, then 13 copies of the colour follow, 48 bytes in all. Changing the
