@@ -290,7 +290,7 @@ namespace NORMEDEX
                                 {
                                     // sArg is captured by the lambda. It is never reassigned, so
                                     // the task sees the split result of this event.
-                                    mainLoopForSDK.SetHueLightLR(Convert.ToInt32(sArg[1]), sArg[2] == "Left" ? true:false);
+                                    mainLoopForSDK.SetHueLightLR(Convert.ToInt32(sArg[1]), sArg[2] == "Left");
                                 }
                                 catch { }
                             }); 

@@ -192,8 +192,7 @@ namespace NORMEDEX
         {
             DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(T));
             MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(jsonString));
-            T obj = (T)ser.ReadObject(stream);
-            return obj;
+            return (T)ser.ReadObject(stream);
         }
         /// <summary>
         /// Matches JSON fields to public property names. Input longer than the serializer's default
@@ -202,8 +201,7 @@ namespace NORMEDEX
         protected static T JavaScriptDeserialize<T>(string jsonString)
         {
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            T obj = serializer.Deserialize<T>(jsonString);
-            return obj;
+            return serializer.Deserialize<T>(jsonString);
         }
 
     }
