@@ -912,17 +912,17 @@ namespace MysticLight_AllDevice.Device
                 {
                     if ((int)item != (int)Enum_VALLARADevices.All_Device)
                     {
-                        System.Threading.ThreadStart ThreadStart_Set_LED_Static = new System.Threading.ThreadStart(() => { Set_LED_Breath((int)item, R, G, B); });
-                        System.Threading.Thread Thread_Set_LED_Static = new System.Threading.Thread(ThreadStart_Set_LED_Static);
-                        Thread_Set_LED_Static.Start();
+                        System.Threading.ThreadStart ThreadStart_Set_LED_Breath = new System.Threading.ThreadStart(() => { Set_LED_Breath((int)item, R, G, B); });
+                        System.Threading.Thread Thread_Set_LED_Breath = new System.Threading.Thread(ThreadStart_Set_LED_Breath);
+                        Thread_Set_LED_Breath.Start();
                     }
                 }
             }
             else
             {
-                System.Threading.ThreadStart ThreadStart_Set_LED_Static = new System.Threading.ThreadStart(() => { Set_LED_Breath(deviceNumber, R, G, B); });
-                System.Threading.Thread Thread_Set_LED_Static = new System.Threading.Thread(ThreadStart_Set_LED_Static);
-                Thread_Set_LED_Static.Start();
+                System.Threading.ThreadStart ThreadStart_Set_LED_Breath = new System.Threading.ThreadStart(() => { Set_LED_Breath(deviceNumber, R, G, B); });
+                System.Threading.Thread Thread_Set_LED_Breath = new System.Threading.Thread(ThreadStart_Set_LED_Breath);
+                Thread_Set_LED_Breath.Start();
             }
         }
 
@@ -1132,17 +1132,17 @@ namespace MysticLight_AllDevice.Device
                 {
                     if ((int)item != (int)Enum_SupportDevices.All_Device)
                     {
-                        System.Threading.ThreadStart ThreadStart_Set_LED_Static = new System.Threading.ThreadStart(() => { Set_LED_Flashing((int)item, R, G, B); });
-                        System.Threading.Thread Thread_Set_LED_Static = new System.Threading.Thread(ThreadStart_Set_LED_Static);
-                        Thread_Set_LED_Static.Start();
+                        System.Threading.ThreadStart ThreadStart_Set_LED_Flashing = new System.Threading.ThreadStart(() => { Set_LED_Flashing((int)item, R, G, B); });
+                        System.Threading.Thread Thread_Set_LED_Flashing = new System.Threading.Thread(ThreadStart_Set_LED_Flashing);
+                        Thread_Set_LED_Flashing.Start();
                     }
                 }
             }
             else
             {
-                System.Threading.ThreadStart ThreadStart_Set_LED_Static = new System.Threading.ThreadStart(() => { Set_LED_Flashing(deviceNumber, R, G, B); });
-                System.Threading.Thread Thread_Set_LED_Static = new System.Threading.Thread(ThreadStart_Set_LED_Static);
-                Thread_Set_LED_Static.Start();
+                System.Threading.ThreadStart ThreadStart_Set_LED_Flashing = new System.Threading.ThreadStart(() => { Set_LED_Flashing(deviceNumber, R, G, B); });
+                System.Threading.Thread Thread_Set_LED_Flashing = new System.Threading.Thread(ThreadStart_Set_LED_Flashing);
+                Thread_Set_LED_Flashing.Start();
             }
         }
 
@@ -1350,17 +1350,17 @@ namespace MysticLight_AllDevice.Device
                 {
                     if ((int)item != (int)Enum_SupportDevices.All_Device)
                     {
-                        System.Threading.ThreadStart ThreadStart_Set_LED_Static = new System.Threading.ThreadStart(() => { Set_LED_Rainbow((int)item); });
-                        System.Threading.Thread Thread_Set_LED_Static = new System.Threading.Thread(ThreadStart_Set_LED_Static);
-                        Thread_Set_LED_Static.Start();
+                        System.Threading.ThreadStart ThreadStart_Set_LED_Rainbow = new System.Threading.ThreadStart(() => { Set_LED_Rainbow((int)item); });
+                        System.Threading.Thread Thread_Set_LED_Rainbow = new System.Threading.Thread(ThreadStart_Set_LED_Rainbow);
+                        Thread_Set_LED_Rainbow.Start();
                     }
                 }
             }
             else
             {
-                System.Threading.ThreadStart ThreadStart_Set_LED_Static = new System.Threading.ThreadStart(() => { Set_LED_Rainbow(deviceNumber); });
-                System.Threading.Thread Thread_Set_LED_Static = new System.Threading.Thread(ThreadStart_Set_LED_Static);
-                Thread_Set_LED_Static.Start();
+                System.Threading.ThreadStart ThreadStart_Set_LED_Rainbow = new System.Threading.ThreadStart(() => { Set_LED_Rainbow(deviceNumber); });
+                System.Threading.Thread Thread_Set_LED_Rainbow = new System.Threading.Thread(ThreadStart_Set_LED_Rainbow);
+                Thread_Set_LED_Rainbow.Start();
             }
         }
 
@@ -2047,7 +2047,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.sta_high_lv_npc;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_sta_high_lv_npc");
             RGB_sta_high_lv_npc.R = r;
             RGB_sta_high_lv_npc.G = g;
@@ -2092,7 +2092,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.basic_health;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_basic_health");
             RGB_basic_health.R = r;
             RGB_basic_health.G = g;
@@ -2138,7 +2138,7 @@ namespace MysticLight_AllDevice.Device
             CurrentStyle = (int)Enum_Styles.basic_assassin;
             // Records color 0, 0, 0 in the registry, not r, g, b.
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
 
             logw.Log_Write("Style_basic_assassin");
             RGB_basic_assassin.R = r;
@@ -2168,7 +2168,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.StaticWithOutKeyboard;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
             // The device number is stored for the effect thread, which can aim at one device or at
             // All_Device.
             DeviceNumber_Style_StaticWithOutKeyboard = deviceNumber;
@@ -2207,7 +2207,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.sta_alert;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_sta_alert");
             RGB_sta_alert.R = r;
             RGB_sta_alert.G = g;
@@ -2250,7 +2250,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.basic_hunter;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
 
             logw.Log_Write("Style_basic_hunter");
             RGB_basic_hunter.R = r;
@@ -2295,7 +2295,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.atk_parry;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
 
             logw.Log_Write("Style_atk_parry");
             RGB_atk_parry.R = r;
@@ -2321,7 +2321,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Rainbow;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, deviceNumber, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, deviceNumber, 0, 0, 0, 0, 0)), RegistryValueKind.String);
             // The GK80 customized mode is cleared only outside hot-key mode, so per-key colors are
             // not removed.
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
@@ -2475,7 +2475,7 @@ namespace MysticLight_AllDevice.Device
         private byte[,] KeyAndRGBListToByteArray(int deviceNumber, List<KeyAndRGB> KeyAndRGB_List)
         {
             byte[,] KeyAndRGB_ByteArray = new byte[KeyAndRGB_List.Count, 4];
-            Dictionary<int, byte> WindowsKeyToGK80Converter = null;
+            Dictionary<int, byte> WindowsKeyConverter = null;
 
             int index = 0;
             if (KeyAndRGB_List.Count < 1)
@@ -2486,30 +2486,30 @@ namespace MysticLight_AllDevice.Device
                     // The keyboard version string picks the layout map. A version that contains
                     // none of the listed codes falls back to the GK80 US map.
                     if (Device_GK80.Version.IndexOf("S2543") >= 0)
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_US;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_US;
                     else if (Device_GK80.Version.IndexOf("S2671") >= 0)
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_EU;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_EU;
                     else if (Device_GK80.Version.IndexOf("S2672") >= 0)
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_JP;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_JP;
                     else if (Device_GK80.Version.IndexOf("S2544") >= 0)
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK70_US;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK70_US;
                     else if (Device_GK80.Version.IndexOf("S2669") >= 0)
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK70_EU;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK70_EU;
                     else if (Device_GK80.Version.IndexOf("S2670") >= 0)
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK70_JP;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK70_JP;
                     else
-                        WindowsKeyToGK80Converter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_US;
+                        WindowsKeyConverter = Device.Keyboard.GK80.GK70_Keys.WindowsKeyToGK80_US;
                     break;
                 case (int)Enum_SupportDevices.GE73:
-                    WindowsKeyToGK80Converter = Device.NB.GE73.PELRAVEL_NB_GE73.WindowsKeyToGE73KeyConverter;
+                    WindowsKeyConverter = Device.NB.GE73.PELRAVEL_NB_GE73.WindowsKeyToGE73KeyConverter;
                     break;
                 case (int)Enum_SupportDevices.GK50LP:
-                    WindowsKeyToGK80Converter = Device.Keyboard.GK50LP.Class_GK50LP.KeyMatrix.WindowsKeyToGE73KeyConverter;
+                    WindowsKeyConverter = Device.Keyboard.GK50LP.Class_GK50LP.KeyMatrix.WindowsKeyToGE73KeyConverter;
                     break;
                 default:
                     break;
             }
-            if (WindowsKeyToGK80Converter != null)
+            if (WindowsKeyConverter != null)
                 foreach (var item in KeyAndRGB_List)
                 {
                     // The dictionary indexer throws KeyNotFoundException for an unmapped key. The
@@ -2518,7 +2518,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (item.key > 0)
                         {
-                            KeyAndRGB_ByteArray[index, 0] = WindowsKeyToGK80Converter[item.key];
+                            KeyAndRGB_ByteArray[index, 0] = WindowsKeyConverter[item.key];
                             KeyAndRGB_ByteArray[index, 1] = item.r;
                             KeyAndRGB_ByteArray[index, 2] = item.g;
                             KeyAndRGB_ByteArray[index, 3] = item.b;
@@ -2571,7 +2571,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.AnimusLogin;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_AnimusLogin");
             RGB_AnimusLogin.R = r;
             RGB_AnimusLogin.G = g;
@@ -2619,7 +2619,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.BulletTime;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_BulletTime");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_BulletTime.R = r;
@@ -2675,7 +2675,7 @@ namespace MysticLight_AllDevice.Device
             CurrentStyle = (int)Enum_Styles.HeadShot;
             // Records color 0, 0, 0 in the registry, not r, g, b.
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_HeadShot");
             RGB_HeadShot.R = r;
             RGB_HeadShot.G = g;
@@ -2734,7 +2734,7 @@ namespace MysticLight_AllDevice.Device
             CurrentStyle = (int)Enum_Styles.Meditation;
             // Para1 records 1 for day and 0 for night.
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, (DayOrNight ? 1 : 0), 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, (DayOrNight ? 1 : 0), 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Meditation");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_Meditation.R = r;
@@ -2760,7 +2760,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Off;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Off");
             if ((!_IsHotKeyWorking) && IsConnected_GK80) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             Thread.Sleep(DelayEachStyle);
@@ -2777,7 +2777,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Sailing;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Sailing");
             if ((!_IsHotKeyWorking))
             {
@@ -2821,8 +2821,7 @@ namespace MysticLight_AllDevice.Device
             int ColorShift = 15;
             for (int i = 0; i <= ColorShift; i++)
             {
-                byte Ratio_G = (byte)(250 / ColorShift * i);
-                R = Ratio_G;
+                R = (byte)(250 / ColorShift * i);
                 Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                 Thread.Sleep(DelayShift);
             }
@@ -2833,43 +2832,37 @@ namespace MysticLight_AllDevice.Device
             {
                 for (int i = 0; i <= ColorShift; i++)
                 {
-                    byte Ratio_G = (byte)(250 / ColorShift * i);
-                    G = Ratio_G;
+                    G = (byte)(250 / ColorShift * i);
                     Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                     Thread.Sleep(DelayShift);
                 }
                 for (int i = ColorShift; i >= 0; i--)
                 {
-                    byte Ratio_G = (byte)(250 / ColorShift * i);
-                    R = Ratio_G;
+                    R = (byte)(250 / ColorShift * i);
                     Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                     Thread.Sleep(DelayShift);
                 }
                 for (int i = 0; i <= ColorShift; i++)
                 {
-                    byte Ratio_G = (byte)(250 / ColorShift * i);
-                    B = Ratio_G;
+                    B = (byte)(250 / ColorShift * i);
                     Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                     Thread.Sleep(DelayShift);
                 }
                 for (int i = ColorShift; i >= 0; i--)
                 {
-                    byte Ratio_G = (byte)(250 / ColorShift * i);
-                    G = Ratio_G;
+                    G = (byte)(250 / ColorShift * i);
                     Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                     Thread.Sleep(DelayShift);
                 }
                 for (int i = 0; i <= ColorShift; i++)
                 {
-                    byte Ratio_G = (byte)(250 / ColorShift * i);
-                    R = Ratio_G;
+                    R = (byte)(250 / ColorShift * i);
                     Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                     Thread.Sleep(DelayShift);
                 }
                 for (int i = ColorShift; i >= 0; i--)
                 {
-                    byte Ratio_G = (byte)(250 / ColorShift * i);
-                    B = Ratio_G;
+                    B = (byte)(250 / ColorShift * i);
                     Set_LED_Static_Thread((int)Enum_SupportDevices.All_Device, R, G, B);
                     Thread.Sleep(DelayShift);
                 }
@@ -2882,7 +2875,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.ColorShift;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             logw.Log_Write("Style_ColorShift");
             ThreadStart_TimerSync = new ThreadStart(IlluminationMonitor_StyleColorShift);
@@ -2901,7 +2894,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Burn;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Burn");
             Thread.Sleep(DelayEachStyle);
             if ((!_IsHotKeyWorking) && IsConnected_GK80) Device_GK80.Star(r, g, b);
@@ -2929,7 +2922,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Poison;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Poison");
             if ((!_IsHotKeyWorking)) Device_GK80.Star(r, g, b);
             if ((!_IsHotKeyWorking)) Device_GE73.Style_Keyboard_HPPoisoned(SSEColorIndex);
@@ -2972,7 +2965,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.SpecialSkill;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_SpecialSkill");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_SpecialSkill.R = r;
@@ -3034,7 +3027,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Aim1;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Aim1");
             RGB_Aim1.R = r;
             RGB_Aim1.G = g;
@@ -3076,7 +3069,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Aim2;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Aim2");
             RGB_Aim2.R = r;
             RGB_Aim2.G = g;
@@ -3113,7 +3106,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Stealth;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_Stealth.R = r;
             RGB_Stealth.G = g;
@@ -3153,7 +3146,7 @@ namespace MysticLight_AllDevice.Device
             CurrentStyle = (int)Enum_Styles.Assassination;
             // Records color 0, 0, 0 in the registry, not r, g, b.
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Assassination");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_Assassination.R = r;
@@ -3195,7 +3188,7 @@ namespace MysticLight_AllDevice.Device
             CurrentStyle = (int)Enum_Styles.LowHP;
             // Records color 0, 0, 0 in the registry, not r, g, b.
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, 0, 0, 0, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_LowHP");
             RGB_LowHP.R = r;
             RGB_LowHP.G = g;
@@ -3232,7 +3225,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.AnimusPulse;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_AnimusPulse");
             RGB_AnimusPulse.R = r;
             RGB_AnimusPulse.G = g;
@@ -3308,7 +3301,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.LevelUp;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_LevelUp");
             RGB_LevelUp.R = r;
             RGB_LevelUp.G = g;
@@ -3350,7 +3343,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Synchorization;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             RGB_Synchorization.R = r;
             RGB_Synchorization.G = g;
             RGB_Synchorization.B = b;
@@ -3407,7 +3400,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.SpartaKick;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_SpartaKick");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_SpartaKick.R = r;
@@ -3445,7 +3438,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.GhostArrows;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Static");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_GhostArrows.R = r;
@@ -3483,7 +3476,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.ShadowOfNyx;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_ShadowOfNyx");
             RGB_ShadowOfNyx.R = r;
             RGB_ShadowOfNyx.G = g;
@@ -3511,7 +3504,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.OverpowerMove;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_OverpowerMove");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             RGB_OverpowerMove.R = r;
@@ -3573,7 +3566,7 @@ namespace MysticLight_AllDevice.Device
             CurrentStyle = (int)Enum_Styles.Circle;
             // Para1 records the circle size.
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, deviceNumber, r, g, b, (int)size, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, deviceNumber, r, g, b, (int)size, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Circle");
             DeviceNumber_Style_Circle = deviceNumber;
             RGB_Circle.R = r;
@@ -3603,7 +3596,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Static;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
             DeviceNumber_Style_Static = deviceNumber;
             RGB_Static.R = r;
             RGB_Static.G = g;
@@ -3630,7 +3623,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Flashing;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Flashing");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             DeviceNumber_Style_Flashing = deviceNumber;
@@ -3660,7 +3653,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.Breath;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, deviceNumber, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_Breath");
             if ((!_IsHotKeyWorking)) Device_GK80.Set_DeleteCustomizedModeLEDColor(0);
             DeviceNumber_Style_Breath = deviceNumber;
@@ -3823,7 +3816,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.debuff_death;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_debuff_death");
             RGB_debuff_death.R = r;
             RGB_debuff_death.G = g;
@@ -3865,7 +3858,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.cast_loot;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_cast_loot");
             SSEColorIndex_cast_loot = SSEColorIndex;
             RGB_cast_loot.R = r;
@@ -3907,7 +3900,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.debuff_low_oxygen;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_debuff_low_oxygen");
             RGB_debuff_low_oxygen.R = r;
             RGB_debuff_low_oxygen.G = g;
@@ -3950,7 +3943,7 @@ namespace MysticLight_AllDevice.Device
             Set_StopThread();
             CurrentStyle = (int)Enum_Styles.basic_warrior;
             if (IsServer)
-                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync((int)CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
+                CRegistry.SetKeyValue("", "Value", JavaScriptSerialize(new DemoSync(CurrentStyle, 0, r, g, b, 0, 0)), RegistryValueKind.String);
             logw.Log_Write("Style_basic_warrior");
             RGB_basic_warrior.R = r;
             RGB_basic_warrior.G = g;
