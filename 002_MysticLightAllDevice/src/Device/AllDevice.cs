@@ -638,8 +638,7 @@ namespace MysticLight_AllDevice.Device
         protected static string JavaScriptSerialize(DemoSync json)
         {
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            string str = serializer.Serialize(json);
-            return str;
+            return serializer.Serialize(json);
         }
 
         /// <summary>
@@ -3534,10 +3533,9 @@ namespace MysticLight_AllDevice.Device
             // The GE73 size runs the other way, from 9 down: 9 - ceil(size / 12.5). Size 0 gives
             // 9, size 50 gives 5 and size 100 gives 1. Every 12.5 of size lowers it by one.
             byte GE73_CircleSize = (byte)(9.0 - Math.Ceiling(CircleSize / 12.5));
-            int val_DeviceNumber = DeviceNumber_Style_Circle;
             // Only a GE73 or All_Device target drives the GE73 keyboard. The other devices below
             // get the scaled static color whatever DeviceNumber_Style_Circle holds.
-            switch (val_DeviceNumber)
+            switch (DeviceNumber_Style_Circle)
             {
                 case ((int)Enum_SupportDevices.GE73):
                     if ((!_IsHotKeyWorking))

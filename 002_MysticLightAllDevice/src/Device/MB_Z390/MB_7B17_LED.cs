@@ -519,7 +519,6 @@ namespace MysticLight_AllDevice.Device.MB_Z390
         /// </summary>
         public bool Set_AllStatic(byte R, byte G, byte B)
         {
-            bool bRet;
             byte[] dataBuf = new byte[162];
             dataBuf[0x00] = 0x52;                       // report ID
 
@@ -582,8 +581,7 @@ namespace MysticLight_AllDevice.Device.MB_Z390
             dataBuf[0x9B] = Style;
             dataBuf[0x9F] = Brightness;
 
-            bRet = Set_AllBoard(dataBuf);
-            return bRet;
+            return Set_AllBoard(dataBuf);
         }
 
         /// <summary>
@@ -593,7 +591,7 @@ namespace MysticLight_AllDevice.Device.MB_Z390
         {
             // Writes into the shared static AnimusLogin table. The mode and colour stay in place
             // for later Set_AnimusLogin or Set_RainbowWave calls, from any instance.
-            AnimusLogin[0x29] = 0x03;    //Flashing
+            AnimusLogin[0x29] = (byte)Enum_LightingMode.Flashing;
             AnimusLogin[0x2A] = r;    //R
             AnimusLogin[0x2B] = g;    //G
             AnimusLogin[0x2C] = b;    //B
@@ -601,18 +599,18 @@ namespace MysticLight_AllDevice.Device.MB_Z390
 
             // The same four areas are written in every AnimusLogin method: offsets 0x0B, 0x15,
             // 0x29 and 0x8D, each holding mode then R, G, B.
-            AnimusLogin[0x8D] = 0x03;   //Flashing
+            AnimusLogin[0x8D] = (byte)Enum_LightingMode.Flashing;
             AnimusLogin[0x8E] = r;    //R
             AnimusLogin[0x8F] = g;    //G
             AnimusLogin[0x90] = b;    //B
 
 
-            AnimusLogin[0xB] = 0x03;    //Flashing
+            AnimusLogin[0xB] = (byte)Enum_LightingMode.Flashing;
             AnimusLogin[0xC] = r;    //R
             AnimusLogin[0xD] = g;    //G
             AnimusLogin[0xE] = b;    //B
 
-            AnimusLogin[0x15] = 0x03;    //Flashing
+            AnimusLogin[0x15] = (byte)Enum_LightingMode.Flashing;
             AnimusLogin[0x16] = r;    //R
             AnimusLogin[0x17] = g;    //G
             AnimusLogin[0x18] = b;    //B
@@ -623,24 +621,24 @@ namespace MysticLight_AllDevice.Device.MB_Z390
         /// </summary>
         public bool Set_AnimusLogin(byte r = 255, byte g = 128, byte b = 0)
         {
-            AnimusLogin[0x29] = 0x02;    //Breathing
+            AnimusLogin[0x29] = (byte)Enum_LightingMode.Breathing;
             AnimusLogin[0x2A] = r;    //R 255
             AnimusLogin[0x2B] = g;    //G 128
             AnimusLogin[0x2C] = b;    //B 0
 
 
-            AnimusLogin[0x8D] = 0x02;   //Breathing
+            AnimusLogin[0x8D] = (byte)Enum_LightingMode.Breathing;
             AnimusLogin[0x8E] = r;    //R 255
             AnimusLogin[0x8F] = g;    //G 128
             AnimusLogin[0x90] = b;    //B 0
 
 
-            AnimusLogin[0xB] = 0x02;    //Breathing
+            AnimusLogin[0xB] = (byte)Enum_LightingMode.Breathing;
             AnimusLogin[0xC] = r;    //R 255
             AnimusLogin[0xD] = g;    //G 128
             AnimusLogin[0xE] = b;    //B 0
 
-            AnimusLogin[0x15] = 0x02;    //Breathing
+            AnimusLogin[0x15] = (byte)Enum_LightingMode.Breathing;
             AnimusLogin[0x16] = r;    //R 255
             AnimusLogin[0x17] = g;    //G 128
             AnimusLogin[0x18] = b;    //B 0
@@ -673,10 +671,10 @@ namespace MysticLight_AllDevice.Device.MB_Z390
         {
             // Only the four mode bytes change, so the colour bytes keep whatever the last
             // AnimusLogin call left.
-            AnimusLogin[0x29] = 0x1A;   //Rainbow-wave
-            AnimusLogin[0x8D] = 0x1A;   //Rainbow-wave
-            AnimusLogin[0xB] = 0x1A;    //Rainbow-wave
-            AnimusLogin[0x15] = 0x1A;    //Rainbow-wave
+            AnimusLogin[0x29] = (byte)Enum_LightingMode.RainbowWave;
+            AnimusLogin[0x8D] = (byte)Enum_LightingMode.RainbowWave;
+            AnimusLogin[0xB] = (byte)Enum_LightingMode.RainbowWave;
+            AnimusLogin[0x15] = (byte)Enum_LightingMode.RainbowWave;
             return Set_AllBoard(AnimusLogin);
         }
 

@@ -329,15 +329,12 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
         public static byte[,] KeyAndRGB(byte[,] keys, byte r, byte g, byte b)
         {
             byte[,] Output = new byte[keys.GetLength(0), 4];
-            Int32 Counter = 0;
-
             for (int i = 0; i < keys.GetLength(0); i++)
             {
                 Output[i, 0] = keys[i, 0];
                 Output[i, 1] = r;
                 Output[i, 2] = g;
                 Output[i, 3] = b;
-                Counter++;
             }
 
             return Output;
@@ -464,9 +461,7 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
         // Check Device isConnect or not.
         public static int IsDeviceConnect(ushort Pid)
         {
-            int Value = HID_Basic.IsDeviceConnect_Number(0xD22, Pid, 1, 1);
-
-            return Value;
+            return HID_Basic.IsDeviceConnect_Number(0xD22, Pid, 1, 1);
         }
 
         public bool CloseDevice()
@@ -830,7 +825,7 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
                 byte[,] tempkeyNumberAndRGB_1 = new byte[55, 0x04];
                 byte[,] tempkeyNumberAndRGB_2 = new byte[keyCount - 55, 0x04];
                 Array.Copy(keyNumberAndRGB, tempkeyNumberAndRGB_1, 55 * 0x04);
-                Array.Copy(keyNumberAndRGB, (int)(55 * 0x04), tempkeyNumberAndRGB_2, 0x00, (int)((keyCount - 55) * 0x04));
+                Array.Copy(keyNumberAndRGB, 55 * 0x04, tempkeyNumberAndRGB_2, 0x00, (keyCount - 55) * 0x04);
                 result &= _Set_Keyboard_SyncColor_Free(tempkeyNumberAndRGB_1, currentProfile, false);
                 result &= Set_Keyboard_SyncColor_Free(tempkeyNumberAndRGB_2, currentProfile, show);
             }
@@ -901,26 +896,26 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
             // starts at RPacket[1] because RTemp[0] already holds 0x01, so the chunks cover bytes
             // 1–7, 8–14 and so on. Example: 55 rows give a 227-byte packet, sent as 33 reports,
             // the last holding 2 bytes.
-            int loopten = 0;
-            while (loopten < RPacket.Length)
+            int packetOffset = 0;
+            while (packetOffset < RPacket.Length)
             {
                 Array.Clear(RTemp, 0, RTemp.Length);
                 RTemp[0x00] = 0x01;
-                int copyLength = RPacket.Length - loopten;
+                int copyLength = RPacket.Length - packetOffset;
                 if (copyLength > 0x07)
                 {
                     copyLength = 0x07;
                 }
-                if (loopten == 0)
+                if (packetOffset == 0)
                 {
-                    loopten++;
-                    Array.Copy(RPacket, loopten, RTemp, 0x01, copyLength);
+                    packetOffset++;
+                    Array.Copy(RPacket, packetOffset, RTemp, 0x01, copyLength);
                 }
                 else
                 {
-                    Array.Copy(RPacket, loopten, RTemp, 0x01, copyLength);
+                    Array.Copy(RPacket, packetOffset, RTemp, 0x01, copyLength);
                 }
-                loopten = loopten + copyLength;
+                packetOffset = packetOffset + copyLength;
                 result &= HID_Basic.SetFeature(device, RTemp, (uint)RTemp.Length);
             }
             HID_Basic.GetFeature(device, RTemp, 0x0A);
@@ -955,7 +950,7 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
                 byte[,] tempkeyNumberAndRGB_1 = new byte[55, 0x04];
                 byte[,] tempkeyNumberAndRGB_2 = new byte[keyCount - 55, 0x04];
                 Array.Copy(keyNumberAndRGB, tempkeyNumberAndRGB_1, 55 * 0x04);
-                Array.Copy(keyNumberAndRGB, (int)(55 * 0x04), tempkeyNumberAndRGB_2, 0x00, (int)((keyCount - 55) * 0x04));
+                Array.Copy(keyNumberAndRGB, 55 * 0x04, tempkeyNumberAndRGB_2, 0x00, (keyCount - 55) * 0x04);
                 result &= _Set_Keyboard_Color_Free(tempkeyNumberAndRGB_1, currentProfile, false);
                 result &= Set_Keyboard_Color_Free(tempkeyNumberAndRGB_2, currentProfile, show);
             }
@@ -1019,26 +1014,26 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
             // This uses the same chunking as _Set_Keyboard_SyncColor_Free, with a 1 ms sleep after
             // each report. On Windows a 1 ms sleep can last a whole timer tick, so 33 reports take
             // well over 33 ms.
-            int loopten = 0;
-            while (loopten < RPacket.Length)
+            int packetOffset = 0;
+            while (packetOffset < RPacket.Length)
             {
                 Array.Clear(RTemp, 0, RTemp.Length);
                 RTemp[0x00] = 0x01;
-                int copyLength = RPacket.Length - loopten;
+                int copyLength = RPacket.Length - packetOffset;
                 if (copyLength > 0x07)
                 {
                     copyLength = 0x07;
                 }
-                if (loopten == 0)
+                if (packetOffset == 0)
                 {
-                    loopten++;
-                    Array.Copy(RPacket, loopten, RTemp, 0x01, copyLength);
+                    packetOffset++;
+                    Array.Copy(RPacket, packetOffset, RTemp, 0x01, copyLength);
                 }
                 else
                 {
-                    Array.Copy(RPacket, loopten, RTemp, 0x01, copyLength);
+                    Array.Copy(RPacket, packetOffset, RTemp, 0x01, copyLength);
                 }
-                loopten = loopten + copyLength;
+                packetOffset = packetOffset + copyLength;
                 result &= HID_Basic.SetFeature(device, RTemp, (uint)RTemp.Length);
                 Thread.Sleep(1);
             }
@@ -1047,8 +1042,8 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK80
 
             if (show)
             {
-                // 0x0A is Enum_Styles.Custom, and the new colors show only after this switch.
-                result &= Set_LED_Mode(0x0A);
+                // The new colors show only after this switch to Custom mode.
+                result &= Set_LED_Mode((byte)Enum_Styles.Custom);
                 Thread.Sleep(100);
             }
             return true;
