@@ -769,7 +769,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_FrozrXL)
                         {
-                            Device_FanXL.SetColor(1, R, G, B, 10, 4, 0);
+                            Device_FanXL.SetColor((byte)Device.CPU_FAN.FrozrXL.PelravelFan_0x1FC9_Sync.mode.Static, R, G, B, 10, 4, 0);
                         }
                     }
                     break;
@@ -795,7 +795,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if(IsConnected_HyperX_Pradator)
                         {
-                            Device_Pradator.SetCustomMode(9, R, G, B);
+                            Device_Pradator.SetCustomMode((int)Device.DRAM.HyperX_Pradator.HyperX_Pradator.Enum_Styles.Static, R, G, B);
                         }
                     }
                     break;
@@ -997,7 +997,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_FrozrXL)
                         {
-                            Device_FanXL.SetColor(4, R, G, B, 10, 4, 0);
+                            Device_FanXL.SetColor((byte)Device.CPU_FAN.FrozrXL.PelravelFan_0x1FC9_Sync.mode.Breathing, R, G, B, 10, 4, 0);
                         }
                     }
                     break;
@@ -1027,7 +1027,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_HyperX_Pradator)
                         {
-                            Device_Pradator.SetCustomMode(3, R, G, B);
+                            Device_Pradator.SetCustomMode((int)Device.DRAM.HyperX_Pradator.HyperX_Pradator.Enum_Styles.Breathing, R, G, B);
                         }
                     }
                     break;
@@ -1217,7 +1217,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_FrozrXL)
                         {
-                            Device_FanXL.SetColor(2, R, G, B, 10, 9, 0);
+                            Device_FanXL.SetColor((byte)Device.CPU_FAN.FrozrXL.PelravelFan_0x1FC9_Sync.mode.Flashing, R, G, B, 10, 9, 0);
                         }
                     }
                     break;
@@ -1246,7 +1246,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_HyperX_Pradator)
                         {
-                            Device_Pradator.SetCustomMode(6, R, G, B);
+                            Device_Pradator.SetCustomMode((int)Device.DRAM.HyperX_Pradator.HyperX_Pradator.Enum_Styles.Flashing, R, G, B);
                         }
                     }
                     break;
@@ -1426,7 +1426,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_FrozrXL)
                         {
-                            Device_FanXL.SetColor(8, 0, 0, 0, 10, 4, 0);
+                            Device_FanXL.SetColor((byte)Device.CPU_FAN.FrozrXL.PelravelFan_0x1FC9_Sync.mode.Rainbow, 0, 0, 0, 10, 4, 0);
                         }
                     }
                     break;
@@ -1456,7 +1456,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_HyperX_Pradator)
                         {
-                            Device_Pradator.SetDefaultMode(5);
+                            Device_Pradator.SetDefaultMode((int)Device.DRAM.HyperX_Pradator.HyperX_Pradator.Enum_Styles.Rainbow);
                         }
                     }
                     break;
@@ -1639,7 +1639,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_FrozrXL)
                         {
-                            Device_FanXL.SetColor(1, R, G, B, 10, 4, 0);
+                            Device_FanXL.SetColor((byte)Device.CPU_FAN.FrozrXL.PelravelFan_0x1FC9_Sync.mode.Static, R, G, B, 10, 4, 0);
                         }
                     }
                     break;
@@ -1663,7 +1663,7 @@ namespace MysticLight_AllDevice.Device
                     {
                         if (IsConnected_HyperX_Pradator)
                         {
-                            Device_Pradator.SetCustomMode(9, R, G, B);
+                            Device_Pradator.SetCustomMode((int)Device.DRAM.HyperX_Pradator.HyperX_Pradator.Enum_Styles.Static, R, G, B);
                         }
                     }
                     break;

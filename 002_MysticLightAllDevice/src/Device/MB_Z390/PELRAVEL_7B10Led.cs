@@ -819,7 +819,7 @@ namespace MysticLight_AllDevice.Device.MB_Z390
         /// </summary>
         public bool Set_OLED_ShowHWMonitor(bool[] showArea)
         {
-            if (showArea.Length < 30)
+            if (showArea.Length < (int)Enum_OLED_HWMonitorOffset.Enum_Maximum)
             {
                 return false;
             }
@@ -1233,14 +1233,14 @@ namespace MysticLight_AllDevice.Device.MB_Z390
             {
                 Array.Clear(outputData, 0, outputData.Length);
 
-                int blu_trans = (uploadFileLength - uploadCounter);
-                if (blu_trans > 60) blu_trans = 60;
+                int copyLength = (uploadFileLength - uploadCounter);
+                if (copyLength > 60) copyLength = 60;
 
                 outputData[0] = 0xD0;
                 outputData[1] = 0xC1;
 
-                Array.Copy(gifData, uploadCounter, outputData, 2, blu_trans);
-                uploadCounter += blu_trans;
+                Array.Copy(gifData, uploadCounter, outputData, 2, copyLength);
+                uploadCounter += copyLength;
 
                 ret &= HID_Basic.WriteDeviceOutput(device, outputData, (ulong)outputData.Length);
                 if (ret != 1) return false;

@@ -19,26 +19,26 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
             bool r = false;
             int i = 0;
             string VendorName="";
-            string ReversionName="";
-            MB.GetDRAMInfo(160, out VendorName, out ReversionName);
+            string PartNumber="";
+            MB.GetDRAMInfo(160, out VendorName, out PartNumber);
             if (VendorName == "KINGSTON")
             {
                 i++;
             }
             VendorName = "";
-            MB.GetDRAMInfo(162, out VendorName, out ReversionName);
+            MB.GetDRAMInfo(162, out VendorName, out PartNumber);
             if (VendorName == "KINGSTON")
             {
                 i++;
             }
             VendorName = "";
-            MB.GetDRAMInfo(164, out VendorName, out ReversionName);
+            MB.GetDRAMInfo(164, out VendorName, out PartNumber);
             if (VendorName == "KINGSTON")
             {
                 i++;
             }
             VendorName = "";
-            MB.GetDRAMInfo(166, out VendorName, out ReversionName);
+            MB.GetDRAMInfo(166, out VendorName, out PartNumber);
             if (VendorName == "KINGSTON")
             {
                 i++;
@@ -84,12 +84,11 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
             Thread.Sleep(10);
             SetSMBusControl(0x4E, 0xE4, mode);
             Thread.Sleep(10);
-            // The cases match Enum_Styles: 2 Marquee, 3 Breathing, 6 Flashing, 7 DualFlashing, 8
-            // Meteor, 9 Static. Any other value, including 1, 4 and 5, skips this block and writes
-            // only the colour.
+            // Any other value, including Off, ColorShift and Rainbow (1, 4 and 5), skips this block
+            // and writes only the colour.
             switch (mode)
             {
-                case 2:
+                case (int)Enum_Styles.Marquee:
                     SetSMBusControl(0x4E, 0xD1, 0);
                     Thread.Sleep(10);
                     SetSMBusControl(0x4E, 0xD2, 0x60);
@@ -98,7 +97,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
                     SetSMBusControl(0x4E, 0xDD, 0x64); 
                     Thread.Sleep(10);
                     break;
-                case 3:
+                case (int)Enum_Styles.Breathing:
                     // The same pair, 0x05 then 0xDC, goes to three register pairs: D7/D8, D9/DA
                     // and DB/DC.
                     SetSMBusControl(0x4E, 0xD7, 0x05);
@@ -118,7 +117,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
                     SetSMBusControl(0x4E, 0xDF, 0x00);
                     Thread.Sleep(10);
                     break;
-                case 6:
+                case (int)Enum_Styles.Flashing:
                     SetSMBusControl(0x4E, 0xD3, 0x00);
                     Thread.Sleep(10);
                     SetSMBusControl(0x4E, 0xD4, 0x50);
@@ -130,7 +129,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
                     SetSMBusControl(0x4E, 0xDD, 0x64);
                     Thread.Sleep(10);
                     break;
-                case 7:
+                case (int)Enum_Styles.DualFlashing:
                     SetSMBusControl(0x4E, 0xD3, 0x01);
                     Thread.Sleep(10);
                     SetSMBusControl(0x4E, 0xD4, 0x00);
@@ -147,7 +146,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
                     Thread.Sleep(10);
 
                     break;
-                case 8:
+                case (int)Enum_Styles.Meteor:
                     SetSMBusControl(0x4E, 0xD1, 0);
                     Thread.Sleep(10);
                     SetSMBusControl(0x4E, 0xD2, 0x60);
@@ -158,7 +157,7 @@ namespace MysticLight_AllDevice.Device.DRAM.HyperX_Pradator
                     Thread.Sleep(10);
                     SetSMBusControl(0x4E, 0xDF, 0x00);
                     break;
-                case 9:
+                case (int)Enum_Styles.Static:
                     SetSMBusControl(0x4E, 0xDD, 0x64);
                     Thread.Sleep(10);
                     break;

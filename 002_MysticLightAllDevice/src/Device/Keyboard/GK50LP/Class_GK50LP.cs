@@ -335,8 +335,8 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK50LP
         /// </summary>
         private void ClearData()
         {
-            Array.Clear(Data_W, 0x00, 65);
-            Array.Clear(Data_R, 0x00, 65);
+            Array.Clear(Data_W, 0x00, DataLength_RW);
+            Array.Clear(Data_R, 0x00, DataLength_RW);
         }
 
         /// <summary>
@@ -356,13 +356,13 @@ namespace MysticLight_AllDevice.Device.Keyboard.GK50LP
         /// </summary>
         private void Set_PerKeyControlMode()
         {
-            if (CurrentRemoteControlMode != 0x02)
-                Set_RemoteControlMode(0x02);
+            if (CurrentRemoteControlMode != (byte)remoteControlMode.PerKeyControl)
+                Set_RemoteControlMode((byte)remoteControlMode.PerKeyControl);
         }
         private void Set_StyleControlMode()
         {
-            if (CurrentRemoteControlMode != 0x01)
-                Set_RemoteControlMode(0x01);
+            if (CurrentRemoteControlMode != (byte)remoteControlMode.StyleControl)
+                Set_RemoteControlMode((byte)remoteControlMode.StyleControl);
         }
         public static class KeyMatrix
         {

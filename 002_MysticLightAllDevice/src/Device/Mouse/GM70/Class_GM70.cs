@@ -391,11 +391,11 @@ namespace MysticLight_AllDevice.Device.Mouse.GM70
             // The mode switch and the brightness reset are sent only when the style changes. The
             // colour is sent on every call. CurrentStyle is updated whatever the native calls
             // return, so a mode is resent only after another style has been chosen in between.
-            if (CurrentStyle != 1)
+            if (CurrentStyle != C_METHOD_ON)
             {
-                Class_GM70.ledControl(1, null, 0, false);
+                Class_GM70.ledControl(C_METHOD_ON, null, 0, false);
                 Class_GM70.ledBrightness(11, 99, false);
-                CurrentStyle = 1;
+                CurrentStyle = C_METHOD_ON;
             }
             CurrentR = r;
             CurrentG = g;
@@ -409,11 +409,11 @@ namespace MysticLight_AllDevice.Device.Mouse.GM70
         /// </summary>
         internal void Set_Style_Breathe(byte r, byte g, byte b)
         {
-            if (CurrentStyle != 2)
+            if (CurrentStyle != C_MTHD_LED_BREATH)
             {
-                Class_GM70.ledControl(2, null, 0, false);
+                Class_GM70.ledControl(C_MTHD_LED_BREATH, null, 0, false);
                 Class_GM70.ledBrightness(11, 99, false);
-                CurrentStyle = 2;
+                CurrentStyle = C_MTHD_LED_BREATH;
             }
             CurrentR = r;
             CurrentG = g;
@@ -428,11 +428,11 @@ namespace MysticLight_AllDevice.Device.Mouse.GM70
         /// </summary>
         internal void Set_Style_Rainbow()
         {
-            if (CurrentStyle != 6)
+            if (CurrentStyle != C_MTHD_LED_RAINBOW)
             {
-                Class_GM70.ledControl(6, null, 0, false);
+                Class_GM70.ledControl(C_MTHD_LED_RAINBOW, null, 0, false);
                 Class_GM70.ledBrightness(11, 99, false);
-                CurrentStyle = 6;
+                CurrentStyle = C_MTHD_LED_RAINBOW;
             }
         }
     }

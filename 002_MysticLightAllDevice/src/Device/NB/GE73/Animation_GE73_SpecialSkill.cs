@@ -31,18 +31,18 @@ namespace MysticLight_AllDevice.Device.NB.GE73
         /// it moves above them, KeyAndRGB receives null arrays and keys.Length throws during type
         /// initialisation.
         /// </summary>
-        static public List<byte[,]> Step_All = new List<byte[,]>{ KeyAndRGB(SP1, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP2, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP3, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP4, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP5, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP6, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP7, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP8, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP9, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP10, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP11, 0xFF, 0xFF, 0xFF),
-                                                                  KeyAndRGB(SP12, 0xFF, 0xFF, 0xFF)};
+        static public List<byte[,]> Step_All = new List<byte[,]>{ KeyAndRGB(SP1, wr, wg, wb),
+                                                                  KeyAndRGB(SP2, wr, wg, wb),
+                                                                  KeyAndRGB(SP3, wr, wg, wb),
+                                                                  KeyAndRGB(SP4, wr, wg, wb),
+                                                                  KeyAndRGB(SP5, wr, wg, wb),
+                                                                  KeyAndRGB(SP6, wr, wg, wb),
+                                                                  KeyAndRGB(SP7, wr, wg, wb),
+                                                                  KeyAndRGB(SP8, wr, wg, wb),
+                                                                  KeyAndRGB(SP9, wr, wg, wb),
+                                                                  KeyAndRGB(SP10, wr, wg, wb),
+                                                                  KeyAndRGB(SP11, wr, wg, wb),
+                                                                  KeyAndRGB(SP12, wr, wg, wb)};
         private const byte wr = 0xFF;
         private const byte wg = 0xFF;
         private const byte wb = 0xFF;
