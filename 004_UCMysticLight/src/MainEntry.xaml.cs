@@ -138,7 +138,7 @@ namespace UC_Mystic_Light
                 {
                     // If the value is missing, the 1033 default applies. If the key is missing,
                     // the static field keeps its current value.
-                    usSystemDefaultLangID = Convert.ToUInt16(registryKey.GetValue("OS_LCID", (int)1033));
+                    usSystemDefaultLangID = Convert.ToUInt16(registryKey.GetValue("OS_LCID", 1033));
                 }
 
                 ResourceDictionary rd = new ResourceDictionary();

@@ -342,7 +342,7 @@ namespace UC_Mystic_Light
                     case EnumChipest.WLAA53F:
                     case EnumChipest.WLAA52F:
                        
-                        MainData.SetRegKey("LED", "MultiColors" + ((List<int>)tempList[0].ExtendParameter1)[1].ToString(), multicolors, RegistryValueKind.String);
+                        MainData.SetRegKey("LED", "MultiColors" + tempList[0].ExtendParameter1[1].ToString(), multicolors, RegistryValueKind.String);
                         break;
                 }
 
@@ -440,7 +440,7 @@ namespace UC_Mystic_Light
                             MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[2] = ColorPalette.GetCurrentRGB[2];
                             MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBMode = false;
                         }
-                        MainData.SetRegKey("LED", "LED DIRECTION" + ((List<int>)MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].ExtendParameter1)[0].ToString(), rdbRight.IsChecked == true ? "7" : "0", RegistryValueKind.String);
+                        MainData.SetRegKey("LED", "LED DIRECTION" + MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].ExtendParameter1[0].ToString(), rdbRight.IsChecked == true ? "7" : "0", RegistryValueKind.String);
                         if (listBrightLevel[0].IsEnabled)
                         {
                             // Levels are 0-based in the UI and 1-based in Brightness[1], capped at
@@ -601,11 +601,11 @@ namespace UC_Mystic_Light
                         // If neither direction is checked, no direction key is written.
                         if (rdbLeft.IsChecked == true)
                         {
-                            MainData.SetRegKey("LED", "LED DIRECTION" + ((List<int>)MLModule.CLEDParser.List_PartItem[CurrentPartIndex].ExtendParameter1)[0].ToString(), "0", RegistryValueKind.String);
+                            MainData.SetRegKey("LED", "LED DIRECTION" + MLModule.CLEDParser.List_PartItem[CurrentPartIndex].ExtendParameter1[0].ToString(), "0", RegistryValueKind.String);
                         }
                         else if (rdbRight.IsChecked == true)
                         {
-                            MainData.SetRegKey("LED", "LED DIRECTION" + ((List<int>)MLModule.CLEDParser.List_PartItem[CurrentPartIndex].ExtendParameter1)[0].ToString(), "7", RegistryValueKind.String);
+                            MainData.SetRegKey("LED", "LED DIRECTION" + MLModule.CLEDParser.List_PartItem[CurrentPartIndex].ExtendParameter1[0].ToString(), "7", RegistryValueKind.String);
                         }
                     }
 

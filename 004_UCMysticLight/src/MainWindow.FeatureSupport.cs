@@ -381,10 +381,10 @@ namespace UC_Mystic_Light
                             // The first button's Tag holds "R,G,B" separated by commas. The first
                             // three fields are copied into the palette's colour boxes, so the Tag
                             // needs at least three fields.
-                            string[] devices = (canB926MultiColors.Children[0] as UserControl_DeviceBTN).PartName.Tag.ToString().Split(',');
-                            ColorPalette.Text_ColorR.Text = devices[0].ToString();
-                            ColorPalette.Text_ColorG.Text = devices[1].ToString();
-                            ColorPalette.Text_ColorB.Text = devices[2].ToString();
+                            string[] tags = (canB926MultiColors.Children[0] as UserControl_DeviceBTN).PartName.Tag.ToString().Split(',');
+                            ColorPalette.Text_ColorR.Text = tags[0].ToString();
+                            ColorPalette.Text_ColorG.Text = tags[1].ToString();
+                            ColorPalette.Text_ColorB.Text = tags[2].ToString();
                             break;
                         default:
                             canB926MultiColors.Visibility = Visibility.Hidden;
@@ -562,7 +562,7 @@ namespace UC_Mystic_Light
                                     // The tag has the form "deviceID|partIndex|1". The part index
                                     // is the last entry of List_PartItem, so the inserted part is
                                     // expected at the end of the list when this runs.
-                                    ModifyButtonArray(0, MLModule.CWatcher.GetUSBPNPDeviceID(e) + "|" + (MLModule.CLEDParser.List_PartItem.Count - 1).ToString() + "|" + "1", Uctag);
+                                    ModifyButtonArray((int)ResetBtArray.Insert, MLModule.CWatcher.GetUSBPNPDeviceID(e) + "|" + (MLModule.CLEDParser.List_PartItem.Count - 1).ToString() + "|" + "1", Uctag);
                                     IconCount++;
                                     ChangeZone(IconCount, StackButtonArray);
                                 }
@@ -600,7 +600,7 @@ namespace UC_Mystic_Light
                                 ChangeAllLists(indexs, -1);
                                 ChangeAllLists(Uindex);
                                 StartAllSyncThread();
-                                ModifyButtonArray(1, MLModule.CWatcher.GetUSBPNPDeviceID(e) + "|" + Uindex.ToString() + "|" + "1", "");
+                                ModifyButtonArray((int)ResetBtArray.Remove, MLModule.CWatcher.GetUSBPNPDeviceID(e) + "|" + Uindex.ToString() + "|" + "1", "");
                                 // IconCount goes down once per removed button, matching the single
                                 // increment on insert, and the zone layout is rebuilt from it.
                                 IconCount--;

@@ -25,8 +25,7 @@ namespace UC_Mystic_Light
             if (MLModule.CLEDParser.List_PartItem[index].ItemType.IndexOf("SV") > -1)
             {
                 // Flip
-                string curMainDevice = tempList[0].MainDevice;
-                switch (curMainDevice)
+                switch (tempList[0].MainDevice)
                 {
                     // 2Sides 4Group
                     case "10DE1E0737151462":	// NB_14M_Before1_0
@@ -506,7 +505,7 @@ namespace UC_Mystic_Light
 
                 sbtn.Height = 150;
                 sbtn.Margin = new Thickness(0, 0, 0, 0);
-                sbtn.StyleName.Checked += StyleName_Checked2;
+                sbtn.StyleName.Checked += GameEventStyleName_Checked;
                 // Only the button whose event index equals CurrentStyleIndex starts checked, so
                 // the selection survives page changes.
                 if (i == this.CurrentStyleIndex)

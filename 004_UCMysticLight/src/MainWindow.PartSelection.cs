@@ -27,7 +27,7 @@ namespace UC_Mystic_Light
         /// Checking or unchecking a button raises Checked again, so IsStyleEvent blocks re-entry
         /// while the buttons are reset.
         /// </summary>
-        private void StyleName_Checked2(object sender, System.Windows.RoutedEventArgs e)
+        private void GameEventStyleName_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             if (IsStyleEvent)
             {
@@ -51,19 +51,19 @@ namespace UC_Mystic_Light
                 UserControl_ProfileColorBTN btn1 = new UserControl_ProfileColorBTN(MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].application_token, "Default", CurrentStyleIndex, 0);
                 btn1.Width = 455;
                 btn1.Height = 120;
-                btn1.StyleName.Checked += StyleName_Checked3;
+                btn1.StyleName.Checked += ProfileColorStyleName_Checked;
                 ProfileColorZone.Children.Add(btn1);
 
                 btn1 = new UserControl_ProfileColorBTN(MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].application_token, "Color 1", CurrentStyleIndex, 1);
                 btn1.Width = 455;
                 btn1.Height = 120;
-                btn1.StyleName.Checked += StyleName_Checked3;
+                btn1.StyleName.Checked += ProfileColorStyleName_Checked;
                 ProfileColorZone.Children.Add(btn1);
 
                     btn1 = new UserControl_ProfileColorBTN(MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].application_token, "Color 2", CurrentStyleIndex, 2);
                     btn1.Width = 455;
                     btn1.Height = 120;
-                    btn1.StyleName.Checked += StyleName_Checked3;
+                    btn1.StyleName.Checked += ProfileColorStyleName_Checked;
                     ProfileColorZone.Children.Add(btn1);
 
                 IsStyleEvent = true;
@@ -73,7 +73,7 @@ namespace UC_Mystic_Light
 
         }
 
-        private void StyleName_Checked3(object sender, System.Windows.RoutedEventArgs e)
+        private void ProfileColorStyleName_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             if (IsStyleEvent)
             {
@@ -330,12 +330,10 @@ namespace UC_Mystic_Light
             DeviceButtonArray = new UserControl_DeviceBTN[DeviceButtonArraySize];
             int end = iStart + iRange;
             tempList.Clear();
-            int tmpiStart = 0;
 
             for (int j = iStart; j < end; j++)
             {
                 tempList.Add(CLEDParser.List_PartItem[j]);
-                tmpiStart++;
             }
 
             //移除VGA中與主板部分重複的button

@@ -103,11 +103,11 @@ namespace UC_Mystic_Light
 
         private void Button_Save_Click(object sender, RoutedEventArgs e)
         {
-            Button Delete = sender as Button;
+            Button Save = sender as Button;
             try
             {
                 int ProfileIndex;
-                ProfileIndex = Convert.ToInt32(Delete.Tag);
+                ProfileIndex = Convert.ToInt32(Save.Tag);
                 // Only an exactly empty name is refused here. Unlike the rename check, a name made
                 // of spaces passes.
                 if (listProfiles[ProfileIndex].ProfileName.Text != "")
@@ -172,11 +172,11 @@ namespace UC_Mystic_Light
 
         private void Button_Load_Click(object sender, RoutedEventArgs e)
         {
-            Button Delete = sender as Button;
+            Button Load = sender as Button;
             try
             {
                 int ProfileIndex;
-                ProfileIndex = Convert.ToInt32(Delete.Tag);
+                ProfileIndex = Convert.ToInt32(Load.Tag);
                 // Loads only when the profile file exists; a never-saved entry just shows a
                 // notice.
                 if (File.Exists(MainData.DirPath + listProfiles[ProfileIndex].ProfileName.Text + ".ML3"))
@@ -261,7 +261,7 @@ namespace UC_Mystic_Light
                 // runs first, so a type containing both takes the bar form. Example: a V item with
                 // MainDevice X and ExtendParameter1 {5, 7}, then a plain item Y, gives "X|7,Y".
                 if (CLEDParser.List_PartItem[list_Off[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Off[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Off[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Off[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Off[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Off[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -277,7 +277,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_NoAnimation.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_NoAnimation[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_NoAnimation[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_NoAnimation[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_NoAnimation[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_NoAnimation[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_NoAnimation[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -296,7 +296,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Breathing.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Breathing[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Breathing[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Breathing[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Breathing[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Breathing[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Breathing[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -314,7 +314,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Flashing.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Flashing[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Flashing[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Flashing[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Flashing[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Flashing[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Flashing[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -332,7 +332,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Marquee.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Marquee[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Marquee[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Marquee[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Marquee[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Marquee[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Marquee[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -350,7 +350,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Rainbow.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Rainbow[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Rainbow[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Rainbow[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Rainbow[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Rainbow[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Rainbow[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -366,7 +366,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_ColorShift.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_ColorShift[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_ColorShift[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_ColorShift[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_ColorShift[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_ColorShift[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_ColorShift[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -380,7 +380,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Lapped.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Lapped[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Lapped[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Lapped[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Lapped[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Lapped[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Lapped[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -394,7 +394,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Sequence.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Sequence[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Sequence[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Sequence[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Sequence[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Sequence[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Sequence[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else
@@ -408,7 +408,7 @@ namespace UC_Mystic_Light
             for (int i = 0; i < list_Music.Count; i++)
             {
                 if (CLEDParser.List_PartItem[list_Music[i]].ItemType.IndexOf("V") > -1)
-                    SendDataString += CLEDParser.List_PartItem[list_Music[i]].MainDevice + "|" + ((List<int>)(CLEDParser.List_PartItem[list_Music[i]].ExtendParameter1))[1].ToString() + ",";
+                    SendDataString += CLEDParser.List_PartItem[list_Music[i]].MainDevice + "|" + CLEDParser.List_PartItem[list_Music[i]].ExtendParameter1[1].ToString() + ",";
                 else if (CLEDParser.List_PartItem[list_Music[i]].ItemType.IndexOf("S01") > -1)
                     SendDataString += "SLI,";
                 else

@@ -523,8 +523,7 @@ namespace UC_Mystic_Light {
         public T JavaScriptDeserialize<T>(string jsonString)
         {
             JavaScriptSerializer _Serializer = new JavaScriptSerializer();
-            T list = _Serializer.Deserialize<T>(jsonString);
-            return list;
+            return _Serializer.Deserialize<T>(jsonString);
         }
 
         public string JavaScriptSerialize<T>(T t)

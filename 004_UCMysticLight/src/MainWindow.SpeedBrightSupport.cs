@@ -19,8 +19,7 @@ namespace UC_Mystic_Light
 		{
 			// The device key always comes from the first entry of tempList, whatever
 			// CurrentPartIndex is, so tempList must not be empty here.
-			string mainDevice = tempList[0].MainDevice;
-			switch (mainDevice)
+			switch (tempList[0].MainDevice)
 			{
 			// An unlisted device returns without touching any control, so they keep whatever the
 			// last call set.
@@ -52,7 +51,6 @@ namespace UC_Mystic_Light
 				}
 				else
 				{
-					_ = MainData.mb_control.MB_Info.Market;
 					// This branch reads the style from tempList, while every other device branch
 					// reads it from CLEDParser.List_PartItem. Both lists are indexed by
 					// CurrentPartIndex and CurrentStyleIndex.

@@ -75,12 +75,9 @@ namespace UC_Mystic_Light
             {
                 SetDevicePathLED(index, 0, 0, 0);
             }
-            // ChangeAllLists uses the raw numbers 0 to 9 (0 Off, 1 Rainbow, 2 ColorShift, 3
-            // Lapped, 4 Sequence, 5 Music, 6 Marquee, 7 Breathing, 8 Flashing, 9 NoAnimation).
-            // This cast relies on AllSyncStyle numbering its members the same way. A number with
-            // no case still changes the lists and saves the profile, but assigns no thread start.
-            AllSyncStyle allSyncStyle = (AllSyncStyle)style_index;
-            switch (allSyncStyle)
+            // A number with no case still changes the lists and saves the profile, but assigns no
+            // thread start.
+            switch ((AllSyncStyle)style_index)
             {
                 case AllSyncStyle.Off:
                     ThreadStart_TimerSyncOff = IlluminationMonitor_StyleOff;
@@ -141,7 +138,7 @@ namespace UC_Mystic_Light
         /// </summary>
         private void ChangeAllLists(List<int> indexs, int style_index)
         {
-            if (style_index == 7)
+            if (style_index == (int)AllSyncStyle.Breathing)
             {
                 list_Breathing.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -166,7 +163,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 8)
+            if (style_index == (int)AllSyncStyle.Flashing)
             {
                 list_Flashing.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -189,7 +186,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 6)
+            if (style_index == (int)AllSyncStyle.Marquee)
             {
                 list_Marquee.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -212,7 +209,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 2)
+            if (style_index == (int)AllSyncStyle.ColorShift)
             {
                 list_ColorShift.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -235,7 +232,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 3)
+            if (style_index == (int)AllSyncStyle.Lapped)
             {
                 list_Lapped.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -258,7 +255,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 4)
+            if (style_index == (int)AllSyncStyle.Sequence)
             {
                 list_Sequence.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -281,7 +278,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 0)
+            if (style_index == (int)AllSyncStyle.Off)
             {
                 list_Off.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -304,7 +301,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 9)
+            if (style_index == (int)AllSyncStyle.NoAnimation)
             {
                 list_NoAnimation.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -327,7 +324,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 1)
+            if (style_index == (int)AllSyncStyle.Rainbow)
             {
                 list_Rainbow.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -350,7 +347,7 @@ namespace UC_Mystic_Light
                 }
             }
 
-            if (style_index == 5)
+            if (style_index == (int)AllSyncStyle.Music)
             {
                 list_Music.Clear();
                 for (int j = 0; j < indexs.Count; j++)
@@ -985,7 +982,7 @@ namespace UC_Mystic_Light
                         UserControl_StyleBTN tempStyleButton = new UserControl_StyleBTN(MainData.lightobjEx_list[Panel_GameModeSync.iCurrentToken].events.ElementAt(point_x).Value.description, point_x);
                         tempStyleButton.Height = 150;
                         tempStyleButton.Margin = new Thickness(0, 0, 0, 0);
-                        tempStyleButton.StyleName.Checked += StyleName_Checked2;
+                        tempStyleButton.StyleName.Checked += GameEventStyleName_Checked;
                         if (point_x == CurrentStyleIndex)
                         {
                             tempStyleButton.StyleName.IsChecked = true;

@@ -87,7 +87,7 @@ namespace UC_Mystic_Light
 									// The tag is "<PNP ID>|<part index>|1". The new device is
 									// taken to be the last part item, e.g. "VID_0D22&PID_0D60|3|1"
 									// when List_PartItem holds 4 entries.
-									ModifyButtonArray(0, CWatcher.GetUSBPNPDeviceID(e) + "|" + (CLEDParser.List_PartItem.Count - 1).ToString() + "|1", icon_style);
+									ModifyButtonArray((int)ResetBtArray.Insert, CWatcher.GetUSBPNPDeviceID(e) + "|" + (CLEDParser.List_PartItem.Count - 1).ToString() + "|1", icon_style);
 									IconCount++;
 									ChangeZone(IconCount, StackButtonArray);
 
@@ -146,7 +146,7 @@ namespace UC_Mystic_Light
 										ChangeAllLists(Uindex);
 
 										StartAllSyncThread();
-										ModifyButtonArray(1, CWatcher.GetUSBPNPDeviceID(e) + "|" + Uindex.ToString() + "|1", "");
+										ModifyButtonArray((int)ResetBtArray.Remove, CWatcher.GetUSBPNPDeviceID(e) + "|" + Uindex.ToString() + "|1", "");
 										IconCount--;
 										ChangeZone(IconCount, StackButtonArray);
 
@@ -174,7 +174,7 @@ namespace UC_Mystic_Light
 									}
 									else
 									{
-										ModifyButtonArray(1, CWatcher.GetUSBPNPDeviceID(e) + "|" + Uindex.ToString() + "|1", "");
+										ModifyButtonArray((int)ResetBtArray.Remove, CWatcher.GetUSBPNPDeviceID(e) + "|" + Uindex.ToString() + "|1", "");
 										IconCount--;
 										ChangeZone(IconCount, StackButtonArray);
 										Button_Close_Click();
@@ -274,10 +274,10 @@ namespace UC_Mystic_Light
 		{
 			// The key is the callback's method signature text, matched by substring. Stopping
 			// first keeps repeated starts from leaving two watchers running.
-			string watercherMethodName = Convert.ToString(In_CallbackFun.Method);
-			StopWatcher(watercherMethodName);
+			string watcherMethodName = Convert.ToString(In_CallbackFun.Method);
+			StopWatcher(watcherMethodName);
 
-			if (watercherMethodName.IndexOf("RegEvent_LEDControlStateWatcher") > -1)
+			if (watcherMethodName.IndexOf("RegEvent_LEDControlStateWatcher") > -1)
 			{
 				// WQL string literals need each backslash doubled, so a key path "A\B" is sent as
 				// "A\\B".
