@@ -9,7 +9,6 @@ using System.Threading;
 
 using Microsoft.Win32;
 
-using System.Windows.Controls.Primitives;
 using System.Runtime.Serialization.Json;
 
 using MLModule;
@@ -102,7 +101,6 @@ namespace UC_Mystic_Light
             list_Off.Clear();
             if (regValue2 != "")
             {
-                list_Off.Clear();
                 // ListString holds comma-separated entries. Each entry is either
                 // "Main_Port|Sub_Port|Index", the literal "SLI" (the part whose ItemType is
                 // "S01"), or a bare Index. For example "3,SLI,A|B|2" gives three lookups.
@@ -610,8 +608,6 @@ namespace UC_Mystic_Light
         /// </summary>
         private void ApplyProfile()
         {
-            int itemtype = 0;
-
             // Rebuilt from scratch on each call.
             List_SwitchIndex = "";
             foreach (List<int> iList in list_All)
@@ -653,8 +649,6 @@ namespace UC_Mystic_Light
                         List_SwitchIndex = List_SwitchIndex + CLEDParser.List_PartItem[iList[i]].Index.ToString() + ",";
                     }
                 }
-
-                itemtype++;
             }
 
             if (bInited)

@@ -96,7 +96,7 @@ namespace UC_Mystic_Light
         /// 檢查顯卡是否支援
         /// </summary>
         [DllImport(ADL_DLL_FileName, CharSet = CharSet.Unicode)]
-        public static extern Boolean ADL_CheckLEDFunction(int iAdapterIndex, out byte Date);
+        public static extern Boolean ADL_CheckLEDFunction(int iAdapterIndex, out byte Data);
         #endregion
 
         // Lighting

@@ -52,7 +52,7 @@ namespace UC_Mystic_Light
         /// </summary>
         public int iFirstIndex = -1;
 
-        #region == Init_ADL_Fn ==
+        #region == Class_ADL_FN ==
         public Class_ADL_FN(Class_Fun_VGA Fun_VGA)
         {
             this.Fun_VGA = Fun_VGA;
@@ -105,15 +105,12 @@ namespace UC_Mystic_Light
 
                 // LED color number list
                 List<int> Color_num_list = new List<int>();
-                Color_num_list.Clear();
 
                 // VGA setting list
                 List<VGA_AdapterSettings> mList_VGA_AdapterSettings = new List<VGA_AdapterSettings>();
-                mList_VGA_AdapterSettings.Clear();
 
                 // Clear index list
                 List_Support_Index = new List<int>();
-                List_Support_Index.Clear();
 
                 // The outer loop runs over settings, so List_Support_Index follows the order of
                 // the settings list, not ADL adapter order. Position 0 is the card matched by the
@@ -403,7 +400,7 @@ namespace UC_Mystic_Light
                     Class_ADL.ADL_SetDefaultFanSpeed(List_Support_Index[i]);
                 }
             }
-            return true; ;
+            return true;
         }
         #endregion
 
@@ -742,7 +739,7 @@ namespace UC_Mystic_Light
         }
         #endregion
 
-        #region == Get_Current_Performance ==
+        #region == Get_Performance ==
         /// <summary>
         /// iAdapterIndex is a position in List_Support_Index. Like the other getters, this throws
         /// NullReferenceException before Monitor has filled Array_GraphicsInfo.
@@ -753,7 +750,7 @@ namespace UC_Mystic_Light
             if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 float curr = Array_GraphicsInfo[iAdapterIndex].GPU_Clock_Current * 100;
-                float max = (float)(Array_GraphicsInfo[iAdapterIndex].GPU_Clock_Max);
+                float max = Array_GraphicsInfo[iAdapterIndex].GPU_Clock_Max;
 
                 if (curr > 0 && max > 0)
                 {
@@ -775,7 +772,7 @@ namespace UC_Mystic_Light
                 // Same percentage and rounding as Get_Performance, taken from Memory_Clock over
                 // Memory_TotalSize.
                 float curr = Array_GraphicsInfo[iAdapterIndex].Memory_Clock * 100;
-                float max = (float)(Array_GraphicsInfo[iAdapterIndex].Memory_TotalSize);
+                float max = Array_GraphicsInfo[iAdapterIndex].Memory_TotalSize;
 
                 if (curr > 0 && max > 0)
                 {
@@ -821,7 +818,7 @@ namespace UC_Mystic_Light
         }
         #endregion
 
-        #region == GetNoise_Level ==
+        #region == Get_Noise_Level ==
         public int Get_Noise_Level(int iAdapterIndex)
         {
             if (List_Support_Index != null && List_Support_Index.Count > 0)

@@ -261,31 +261,31 @@ namespace UC_Mystic_Light
             FeatureData[20] = StyleB2;
             FeatureData[50] = StaticColorAToI[0, 0];
             FeatureData[51] = StaticColorAToI[0, 1];
-            FeatureData[52] = StaticColorAToI[0, 2]; ;
-            FeatureData[53] = StaticColorAToI[1, 0]; ;
-            FeatureData[54] = StaticColorAToI[1, 1]; ;
-            FeatureData[55] = StaticColorAToI[1, 2]; ;
-            FeatureData[56] = StaticColorAToI[2, 0]; ;
-            FeatureData[57] = StaticColorAToI[2, 1]; ;
-            FeatureData[58] = StaticColorAToI[2, 2]; ;
-            FeatureData[59] = StaticColorAToI[3, 0]; ;
-            FeatureData[60] = StaticColorAToI[3, 1]; ;
-            FeatureData[61] = StaticColorAToI[3, 2]; ;
-            FeatureData[62] = StaticColorAToI[4, 0]; ;
-            FeatureData[63] = StaticColorAToI[4, 1]; ;
-            FeatureData[64] = StaticColorAToI[4, 2]; ;
-            FeatureData[65] = StaticColorAToI[5, 0]; ;
-            FeatureData[66] = StaticColorAToI[5, 1]; ;
-            FeatureData[67] = StaticColorAToI[5, 2]; ;
-            FeatureData[68] = StaticColorAToI[6, 0]; ;
-            FeatureData[69] = StaticColorAToI[6, 1]; ;
-            FeatureData[70] = StaticColorAToI[6, 2]; ;
-            FeatureData[71] = StaticColorAToI[7, 0]; ;
-            FeatureData[72] = StaticColorAToI[7, 1]; ;
-            FeatureData[73] = StaticColorAToI[7, 2]; ;
-            FeatureData[74] = StaticColorAToI[8, 0]; ;
-            FeatureData[75] = StaticColorAToI[8, 1]; ;
-            FeatureData[76] = StaticColorAToI[8, 2]; ;
+            FeatureData[52] = StaticColorAToI[0, 2];
+            FeatureData[53] = StaticColorAToI[1, 0];
+            FeatureData[54] = StaticColorAToI[1, 1];
+            FeatureData[55] = StaticColorAToI[1, 2];
+            FeatureData[56] = StaticColorAToI[2, 0];
+            FeatureData[57] = StaticColorAToI[2, 1];
+            FeatureData[58] = StaticColorAToI[2, 2];
+            FeatureData[59] = StaticColorAToI[3, 0];
+            FeatureData[60] = StaticColorAToI[3, 1];
+            FeatureData[61] = StaticColorAToI[3, 2];
+            FeatureData[62] = StaticColorAToI[4, 0];
+            FeatureData[63] = StaticColorAToI[4, 1];
+            FeatureData[64] = StaticColorAToI[4, 2];
+            FeatureData[65] = StaticColorAToI[5, 0];
+            FeatureData[66] = StaticColorAToI[5, 1];
+            FeatureData[67] = StaticColorAToI[5, 2];
+            FeatureData[68] = StaticColorAToI[6, 0];
+            FeatureData[69] = StaticColorAToI[6, 1];
+            FeatureData[70] = StaticColorAToI[6, 2];
+            FeatureData[71] = StaticColorAToI[7, 0];
+            FeatureData[72] = StaticColorAToI[7, 1];
+            FeatureData[73] = StaticColorAToI[7, 2];
+            FeatureData[74] = StaticColorAToI[8, 0];
+            FeatureData[75] = StaticColorAToI[8, 1];
+            FeatureData[76] = StaticColorAToI[8, 2];
         }
 
         /// <summary>
@@ -353,8 +353,8 @@ namespace UC_Mystic_Light
 
             FeatureData = new Byte[MaxDataLength];
             
-            Sort_Style_TOPUP(1, 1, brightness);
-            Sort_Style_TOPDOWN(1, 1, brightness);
+            Sort_Style_TOPUP((Byte)LightingMode.NoAnimation, 1, brightness);
+            Sort_Style_TOPDOWN((Byte)LightingMode.NoAnimation, 1, brightness);
             Sort_Color_TOPUP(Temp, R, G, B , R, G, B);
             Sort_Color_TOPDOWN(Temp, R, G, B , R, G, B);
             return Set_Apply(false, deviceNumber);

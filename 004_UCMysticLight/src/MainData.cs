@@ -66,11 +66,7 @@ namespace UC_Mystic_Light
 
         public static string GetRegKey(string KeyPath, string KeyName)
         {
-            string KeyValue = "";
-
-            KeyValue = CRegistry.GetKeyValue(KeyPath, KeyName);
-
-            return KeyValue;
+            return CRegistry.GetKeyValue(KeyPath, KeyName);
         }
 
         //Base: LocalMachine

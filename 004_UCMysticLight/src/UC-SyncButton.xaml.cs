@@ -44,7 +44,7 @@ namespace UC_Mystic_Light
             stack_button.Margin = new Thickness(0, 0, 0, 0);
             // With name "X|2|4" the tag becomes "style|X|2|4". ModifyTag relies on these four
             // parts.
-            stack_button.Tag = _ButtonStyle+"|"+(string)_ButtonName;
+            stack_button.Tag = _ButtonStyle+"|"+_ButtonName;
             stack_button.IsChecked = false;
             main_canvas.Children.Add(stack_button);
 

@@ -28,22 +28,22 @@ namespace UC_Mystic_Light
 
             // Stays -1 when no entry has this token, and indexing the list with -1 below throws
             // ArgumentOutOfRangeException.
-            int ganeIndex = -1;
+            int gameIndex = -1;
             // The loop does not stop at a match, so when several entries share the token the last
             // one is used.
             for (int i = 0; i < MainData.lightobjEx_list.Count; i++)
             {
                 if (token == MainData.lightobjEx_list[i].application_token)
                 {
-                    ganeIndex = i;
+                    gameIndex = i;
                 }
             }
 
             // ElementAt walks events in its own enumeration order. Only the first colour of the
             // chosen profile tints the icon.
-            byte r = MainData.lightobjEx_list[ganeIndex].events.ElementAt(index).Value.vfx_infos.colors_display[profileIndex][0].r;
-            byte g = MainData.lightobjEx_list[ganeIndex].events.ElementAt(index).Value.vfx_infos.colors_display[profileIndex][0].g;
-            byte b = MainData.lightobjEx_list[ganeIndex].events.ElementAt(index).Value.vfx_infos.colors_display[profileIndex][0].b;
+            byte r = MainData.lightobjEx_list[gameIndex].events.ElementAt(index).Value.vfx_infos.colors_display[profileIndex][0].r;
+            byte g = MainData.lightobjEx_list[gameIndex].events.ElementAt(index).Value.vfx_infos.colors_display[profileIndex][0].g;
+            byte b = MainData.lightobjEx_list[gameIndex].events.ElementAt(index).Value.vfx_infos.colors_display[profileIndex][0].b;
 
 
             Icon.Height = 64;
@@ -56,7 +56,7 @@ namespace UC_Mystic_Light
                                         new System.Windows.Point(0, 0),
                                         new System.Windows.Point(1, 1));
             Icon.Stroke = System.Windows.Media.Brushes.Transparent;
-            Icon.Fill = (Brush)br;
+            Icon.Fill = br;
             main_canvas.Children.Add(Icon);
             Canvas.SetLeft(Icon, 79);
             Canvas.SetTop(Icon, 60);

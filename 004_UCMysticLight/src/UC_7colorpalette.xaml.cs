@@ -12,7 +12,7 @@ namespace UC_Mystic_Light
     public partial class UC_7ColorPalette : UserControl
     {
 
-        private int IsGridViewSelectIndex;
+        private int iGridViewSelectIndex;
         
         public byte[] Array_CurrentRGB = new byte[3] { 0xFF, 0x00, 0x00 }; //Default Value :Red
         public SolidColorBrush SolidColorBrush_Current = new SolidColorBrush(Colors.Red); //Default Value :Red
@@ -35,7 +35,7 @@ namespace UC_Mystic_Light
         {
             get
             {
-                return IsGridViewSelectIndex;
+                return iGridViewSelectIndex;
             }
 
             set
@@ -48,17 +48,17 @@ namespace UC_Mystic_Light
                     {
                         value = 0;
                     }
-                    IsGridViewSelectIndex = value;
+                    iGridViewSelectIndex = value;
                 }
                 // A preset that is already checked raises no Checked event when set again, so the
                 // event is raised directly to still refresh the colour view.
-                if ((Canvas_Main.Children[IsGridViewSelectIndex] as RadioButton).IsChecked.Value)
+                if ((Canvas_Main.Children[iGridViewSelectIndex] as RadioButton).IsChecked.Value)
                 {
-                    (Canvas_Main.Children[IsGridViewSelectIndex] as RadioButton).RaiseEvent(new RoutedEventArgs(ToggleButton.CheckedEvent));
+                    (Canvas_Main.Children[iGridViewSelectIndex] as RadioButton).RaiseEvent(new RoutedEventArgs(ToggleButton.CheckedEvent));
                 }
                 else
                 {
-                    (Canvas_Main.Children[IsGridViewSelectIndex] as RadioButton).IsChecked = true;
+                    (Canvas_Main.Children[iGridViewSelectIndex] as RadioButton).IsChecked = true;
                 }        
             }
         }
@@ -81,7 +81,7 @@ namespace UC_Mystic_Light
         {
             // Tag must equal the button's position in Canvas_Main, because the index is used on
             // Children.
-            IsGridViewSelectIndex = Int32.Parse((sender as RadioButton).Tag.ToString());
+            iGridViewSelectIndex = Int32.Parse((sender as RadioButton).Tag.ToString());
             UpdateColorView();
         }
 

@@ -209,8 +209,7 @@ namespace UC_Mystic_Light
         protected static T JavaScriptDeserialize<T>(string jsonString)
         {
             System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
-            T res = ser.Deserialize<T>(jsonString);
-            return res;
+            return ser.Deserialize<T>(jsonString);
         }
     }
     #endregion

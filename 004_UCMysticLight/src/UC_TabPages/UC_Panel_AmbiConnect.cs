@@ -305,24 +305,24 @@ namespace UC_Mystic_Light.UC_TabPages
             {
                 MainData.SetRegKey("LED", "Ambi_response", "");
 
-                string[] pints = sArg.Split(',');
-                if(pints.Count() > 0)
+                string[] sArgParts = sArg.Split(',');
+                if(sArgParts.Count() > 0)
                 {
-                    switch (pints[0])
+                    switch (sArgParts[0])
                     {
                         case "SetHueLightLR":
-                            if(Convert.ToInt32(pints[1]) != -1)
+                            if(Convert.ToInt32(sArgParts[1]) != -1)
                             {
                                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                                 {
                                     TextBlock_HueMsg.Inlines.Clear();
                                     // For example, "SetHueLightLR,2" shows "Set Light 3 L or R"
                                     // and asks the service to display light 2.
-                                    TextBlock_HueMsg.Inlines.Add(new System.Windows.Documents.Run("Set Light " + (Convert.ToInt32(pints[1]) + 1).ToString() + " L or R"));
+                                    TextBlock_HueMsg.Inlines.Add(new System.Windows.Documents.Run("Set Light " + (Convert.ToInt32(sArgParts[1]) + 1).ToString() + " L or R"));
 
                                 }));
 
-                                MainData.SetRegKey("LED", "Ambi_request", "SetDisplayHueLight," + pints[1]);
+                                MainData.SetRegKey("LED", "Ambi_request", "SetDisplayHueLight," + sArgParts[1]);
                                 // This runs on the watcher thread, not the UI thread.
                                 HueIndex ++;                                
                             }
