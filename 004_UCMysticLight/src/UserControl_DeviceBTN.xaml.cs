@@ -38,8 +38,7 @@ namespace UC_Mystic_Light
             
             bg.Width = 375;
             bg.Height = 65;
-            ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-            bg.Source = S1;
+            bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
             main_canvas.Children.Add(bg);
             Canvas.SetLeft(bg, 0);
             Canvas.SetTop(bg, 0);
@@ -73,14 +72,12 @@ namespace UC_Mystic_Light
         {
             if (this.PartName.IsChecked.Value)
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-                this.bg.Source = S1;
+                this.bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
                 this.lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
             }
             else
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
 
                 if (bSelectAll)
                 {
@@ -145,8 +142,7 @@ namespace UC_Mystic_Light
 
         public void SetMouseEnterStyle()
         {
-            ImageSource S2 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_over.png"));
-            bg.Source = S2;
+            bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_over.png"));
             lblName.Foreground = PartName.IsChecked.Value ? new SolidColorBrush(Color.FromRgb(237, 28, 36)) : Brushes.White;
         }
 
@@ -154,14 +150,12 @@ namespace UC_Mystic_Light
         {
             if (this.PartName.IsChecked.Value)
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-                this.bg.Source = S1;
+                this.bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
                 this.lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
             }
             else
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
                 this.lblName.Foreground = Brushes.White;
             }            
         }
@@ -173,8 +167,7 @@ namespace UC_Mystic_Light
         {
             this.PartName.IsChecked = true;
 
-            ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-            bg.Source = S1;
+            bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
             lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
         }
 
@@ -204,14 +197,12 @@ namespace UC_Mystic_Light
         {
             if (state)
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
                 lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
             }
             else
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
                 lblName.Foreground = Brushes.White;
             }
             

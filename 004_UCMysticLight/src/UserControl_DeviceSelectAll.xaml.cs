@@ -27,8 +27,7 @@ namespace UC_Mystic_Light
             #region 創建name
             bg.Width = 375;
             bg.Height = 65;
-            ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-            bg.Source = S1;
+            bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
             main_canvas.Children.Add(bg);
             Canvas.SetLeft(bg, 0);
             Canvas.SetTop(bg, 0);
@@ -55,14 +54,12 @@ namespace UC_Mystic_Light
         {
             if(this.SelectAll.IsChecked.Value)
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-                this.bg.Source = S1;
+                this.bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
                 this.lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
             }
             else
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
                 this.lblName.Foreground = Brushes.White;
             }          
         }
@@ -84,8 +81,7 @@ namespace UC_Mystic_Light
 
         public void SetMouseEnterStyle()
         {
-            ImageSource S2 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_over.png"));
-            bg.Source = S2;
+            bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_over.png"));
             lblName.Foreground = SelectAll.IsChecked.Value ? new SolidColorBrush(Color.FromRgb(237, 28, 36)) : Brushes.White;
         }
 
@@ -93,14 +89,12 @@ namespace UC_Mystic_Light
         {
             if (this.SelectAll.IsChecked.Value)
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-                this.bg.Source = S1;
+                this.bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
                 this.lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
             }
             else
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
                 this.lblName.Foreground = Brushes.White;
             }
         }
@@ -115,8 +109,7 @@ namespace UC_Mystic_Light
 
             // The background stays on the hover image because the pointer is still over the
             // control. The leave handler then switches it to the down or default image.
-            ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_over.png"));
-            bg.Source = S1;
+            bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_over.png"));
 
             // Compared with == true because IsChecked is bool?. Any value other than true gets
             // white text.
@@ -140,14 +133,12 @@ namespace UC_Mystic_Light
         {
             if (state)
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_down.png"));
                 lblName.Foreground = new SolidColorBrush(Color.FromRgb(237, 28, 36));
             }
             else
             {
-                ImageSource S1 = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
-                bg.Source = S1;
+                bg.Source = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/MiddleZone/ledname_default.png"));
                 lblName.Foreground = Brushes.White;
             }
             
