@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 namespace StandIn
 {
@@ -82,10 +83,23 @@ namespace StandIn
         {
             // Shared for reading and writing: Mono keeps the sharing of the first handle still open, so a
             // reader's handle outliving a write would deny the next one.
+            // Mono's Append only seeks to the end at open, and the native stand-ins in this process append
+            // too: off Windows both hold an exclusive flock while they write, and this side writes at the
+            // end found under it.
             lock (LogLock)
                 using (var log = new StreamWriter(new FileStream(LogPath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete)))
+                {
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        flock((int)((FileStream)log.BaseStream).SafeFileHandle.DangerousGetHandle(), LockExclusive);
+                    log.BaseStream.Seek(0, SeekOrigin.End);
                     log.Write(line + Environment.NewLine);
+                }
         }
+
+        const int LockExclusive = 2;
+
+        [DllImport("libc")]
+        static extern int flock(int fd, int operation);
 
         public static void Log(string device, string call, params object[] args)
         {

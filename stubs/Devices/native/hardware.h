@@ -12,6 +12,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/file.h>
 #include <unistd.h>
 
 #define HW_MAX_WORDS 8
@@ -74,6 +75,7 @@ static void hw_log(const char *device, const char *call, const char *format, ...
     fd = open(path ? path : "hardware.log", O_WRONLY | O_APPEND | O_CREAT, 0644);
     if (fd < 0)
         return;
+    flock(fd, LOCK_EX); /* the managed log writer in this process takes the same lock */
     if (write(fd, line, length) < 0) { }
     close(fd);
 }
