@@ -68,6 +68,7 @@ namespace AmbientLink.Tests
                 world.WaitFor(mouse);
                 world.WaitFor(notebookKeyboard);
                 world.WaitFor(Board7B17, "SetFeature(52");
+                world.WaitFor("MBAPI_x86 LEDControl(21)");
                 world.WaitFor("MPG ");
                 all.Close_AllDevice();
             }

@@ -367,6 +367,7 @@ namespace MysticLight_AllDevice.Device
             IsConnected_MPG = MysticLight_AllDevice.Device.Monitor.MPG.PELRAVEL_MLC.IsDeviceConnect() >= 1;
             IsConnected_HyperX_Pradator = (Device_Pradator.ConnectedDeviceNumber > 0);
             IsConnected_GK50LP = MysticLight_AllDevice.Device.Keyboard.GK50LP.Class_GK50LP.IsDeviceConnect();
+            IsConnected_MBSIO = MB.SupportLED();
             IsConnected_MBSIOEC = Device_MBDriver.MB_Info.Product.Contains("B928");
             IsConnected_MBRenesas = Device_MBDriver.MB_Info.Product.Contains("B918");
 
