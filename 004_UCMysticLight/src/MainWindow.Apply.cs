@@ -232,8 +232,8 @@ namespace UC_Mystic_Light
             bool bEnable = ColorPalette.Array_PathBlock[0].IsEnabled;
             int temp = ColorPalette.ColorBlockFocus;
             // The typed RGB is captured before focus moves, because moving focus can change the
-            // text boxes. Convert.ToByte throws on text that is not a number from 0 to 255.
-            byte[] Array_RGB = { Convert.ToByte(ColorPalette.Text_ColorR.Text), Convert.ToByte(ColorPalette.Text_ColorG.Text), Convert.ToByte(ColorPalette.Text_ColorB.Text) };
+            // text boxes. A box that does not hold a number from 0 to 255 counts as 0.
+            byte[] Array_RGB = ColorPalette.GetCurrentRGB;
             String StrRGB = "";
             Array_ColorBlock = new byte[4][];
             for (int i = 0; i < 4; i++)
@@ -428,9 +428,9 @@ namespace UC_Mystic_Light
                         // is cleared.
                         if (bRainbowSelect && ColorPalette.ColorBlockFocus == 4)
                         {
-                            MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[0] = Convert.ToByte(ColorPalette.Text_ColorR.Text);
-                            MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[1] = Convert.ToByte(ColorPalette.Text_ColorG.Text);
-                            MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[2] = Convert.ToByte(ColorPalette.Text_ColorB.Text);
+                            MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[0] = ColorPalette.GetCurrentRGB[0];
+                            MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[1] = ColorPalette.GetCurrentRGB[1];
+                            MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBValue[2] = ColorPalette.GetCurrentRGB[2];
                             MLModule.CLEDParser.List_PartItem[tempList[0].Index - 1].RGBMode = true;
                         }
                         else
@@ -611,9 +611,9 @@ namespace UC_Mystic_Light
 
                     if (bRainbowSelect && ColorPalette.ColorBlockFocus == 4)
                     {
-                        MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBValue[0] = Convert.ToByte(ColorPalette.Text_ColorR.Text);
-                        MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBValue[1] = Convert.ToByte(ColorPalette.Text_ColorG.Text);
-                        MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBValue[2] = Convert.ToByte(ColorPalette.Text_ColorB.Text);
+                        MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBValue[0] = ColorPalette.GetCurrentRGB[0];
+                        MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBValue[1] = ColorPalette.GetCurrentRGB[1];
+                        MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBValue[2] = ColorPalette.GetCurrentRGB[2];
                         MLModule.CLEDParser.List_PartItem[CurrentPartIndex].RGBMode = true;
                     }
                     else

@@ -125,8 +125,7 @@ namespace UC_Mystic_Light
                         return;
                     }
 
-                    // Exceptions from SaveProfile, such as unparsable palette text, are caught
-                    // below without a message.
+                    // Exceptions from SaveProfile are caught below without a message.
                     Directory.CreateDirectory(MainData.DirPath);
                     SaveProfile(MainData.DirPath + listProfiles[ProfileIndex].ProfileName.Text + ".ML3");
                 }
@@ -211,13 +210,12 @@ namespace UC_Mystic_Light
                 //ColorPalette Settings
                 bool NotReplaceDefaultColor = ColorPalette.Array_PathBlock[0].IsEnabled;
                 int CurrentFocus = ColorPalette.ColorBlockFocus;
-                // Captured from the text boxes before the loop moves the focus. Convert.ToByte
-                // throws on non-numeric text or on values above 255, such as "300". That happens
-                // before any IniWriteValue call, though after the registry key was cleared.
+                // Captured from the text boxes before the loop moves the focus. A box that does
+                // not hold 0-255, such as "300", counts as 0.
                 byte[] CurrentRGB = new byte[3];
-                CurrentRGB[0] = Convert.ToByte(ColorPalette.Text_ColorR.Text); //R
-                CurrentRGB[1] = Convert.ToByte(ColorPalette.Text_ColorG.Text); //G
-                CurrentRGB[2] = Convert.ToByte(ColorPalette.Text_ColorB.Text); //B
+                CurrentRGB[0] = ColorPalette.GetCurrentRGB[0]; //R
+                CurrentRGB[1] = ColorPalette.GetCurrentRGB[1]; //G
+                CurrentRGB[2] = ColorPalette.GetCurrentRGB[2]; //B
                 Profiles.IniWriteValue("ColorPalette", "Current_R", ColorPalette.GetCurrentRGB[0].ToString()); //R
                 Profiles.IniWriteValue("ColorPalette", "Current_G", ColorPalette.GetCurrentRGB[1].ToString()); //G
                 Profiles.IniWriteValue("ColorPalette", "Current_B", ColorPalette.GetCurrentRGB[2].ToString()); //B
