@@ -250,7 +250,7 @@ namespace UC_Mystic_Light.UC_TabPages
                     // light, and the L/R buttons are enabled.
                     if(Convert.ToInt32(sArg) == 0)
                     {
-                        HueIndex = 0;
+                        HueIndex = 1;
                         Button_HueL.IsEnabled = true;
                         Button_HueR.IsEnabled = true;
 
@@ -259,13 +259,14 @@ namespace UC_Mystic_Light.UC_TabPages
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             TextBlock_HueMsg.Inlines.Clear();
-                            TextBlock_HueMsg.Inlines.Add(new System.Windows.Documents.Run("Set Light " + (HueIndex + 1).ToString() + " L or R"));
+                            TextBlock_HueMsg.Inlines.Add(new System.Windows.Documents.Run("Set Light " + HueIndex.ToString() + " L or R"));
 
                         }));
 
-                        // The light number is zero-based here but shown one-based above. For
-                        // example, HueIndex 0 shows "Set Light 1" and requests display of light 0.
-                        MainData.SetRegKey("LED", "Ambi_request", "SetDisplayHueLight," + HueIndex);
+                        // HueIndex is one-based, as the service's select index and the side
+                        // buttons take it: HueIndex 1 shows "Set Light 1" and requests display of
+                        // light 0.
+                        MainData.SetRegKey("LED", "Ambi_request", "SetDisplayHueLight," + (HueIndex - 1));
                     }
 
                 }));
