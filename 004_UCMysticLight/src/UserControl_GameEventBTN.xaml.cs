@@ -36,6 +36,16 @@ namespace UC_Mystic_Light
             BG_SourceDefault = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/StyleZone/ledeffect_default.png"));
             BG_SourceOver = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/StyleZone/ledeffect_over.png"));
             BG_SourceDown = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/StyleZone/ledeffect_down.png"));
+            // The icons are named after the style, as for the style buttons. One that fails to
+            // load stays null and draws nothing in that state.
+            try
+            {
+                Icon_SourceDefault = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/StyleZone/" + style_name + ".png"));
+                Icon_SourceDown = new BitmapImage(new Uri("pack://application:,,,/UC_Ambient_Link;Component/Images/StyleZone/" + style_name + "_down.png"));
+            }
+            catch
+            {
+            }
 
             Icon.Width = 80;
             Icon.Height = 80;
