@@ -212,10 +212,7 @@ namespace UC_Mystic_Light
                 int CurrentFocus = ColorPalette.ColorBlockFocus;
                 // Captured from the text boxes before the loop moves the focus. A box that does
                 // not hold 0-255, such as "300", counts as 0.
-                byte[] CurrentRGB = new byte[3];
-                CurrentRGB[0] = ColorPalette.GetCurrentRGB[0]; //R
-                CurrentRGB[1] = ColorPalette.GetCurrentRGB[1]; //G
-                CurrentRGB[2] = ColorPalette.GetCurrentRGB[2]; //B
+                byte[] CurrentRGB = ColorPalette.GetCurrentRGB;
                 Profiles.IniWriteValue("ColorPalette", "Current_R", ColorPalette.GetCurrentRGB[0].ToString()); //R
                 Profiles.IniWriteValue("ColorPalette", "Current_G", ColorPalette.GetCurrentRGB[1].ToString()); //G
                 Profiles.IniWriteValue("ColorPalette", "Current_B", ColorPalette.GetCurrentRGB[2].ToString()); //B

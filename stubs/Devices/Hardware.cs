@@ -87,11 +87,12 @@ namespace StandIn
             // too: off Windows both hold an exclusive flock while they write, and this side writes at the
             // end found under it.
             lock (LogLock)
-                using (var log = new StreamWriter(new FileStream(LogPath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete)))
+                using (var stream = new FileStream(LogPath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete))
+                using (var log = new StreamWriter(stream))
                 {
                     if (Environment.OSVersion.Platform == PlatformID.Unix)
-                        flock((int)((FileStream)log.BaseStream).SafeFileHandle.DangerousGetHandle(), LockExclusive);
-                    log.BaseStream.Seek(0, SeekOrigin.End);
+                        flock((int)stream.SafeFileHandle.DangerousGetHandle(), LockExclusive);
+                    stream.Seek(0, SeekOrigin.End);
                     log.Write(line + Environment.NewLine);
                 }
         }
